@@ -1,0 +1,31 @@
+/*
+ * On start, shows the persistent data folder path in this object's GUIText and tints the text with
+ * frameTest's colour.
+ */
+using UnityEngine;
+
+public class EasySaveTest : MonoBehaviour {
+
+	public Material frameTest;
+	GUIText guitext;
+
+	// Use this for initialization
+	void Start () 
+	{
+		guitext = GetComponent<GUIText>();
+
+		string s = Application.persistentDataPath;
+		guitext.text = s;
+
+		guitext.color = frameTest.color;
+
+
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	}
+
+	
+}

@@ -1,0 +1,7 @@
+/*
+ * An empty component that adds no behaviour to its object.
+ */
+using UnityEngine;
+
+public class GSDRoadSystem : MonoBehaviour {
+}

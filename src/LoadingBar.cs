@@ -1,0 +1,28 @@
+/*
+ * Each frame sets this object's X scale to the LevelPreLoader's load progress and keeps Y and Z,
+ * so the bar grows as the level loads.
+ */
+using UnityEngine;
+
+public class LoadingBar : MonoBehaviour {
+	Transform myTransform;
+
+
+	// Use this for initialization
+	void Start () 
+	{
+		myTransform = transform;
+	}
+
+	void OnLevelWasLoaded()
+	{
+
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		float p = LevelPreLoader.Instance.GetLevelLoadPRegress();
+		myTransform.localScale = new Vector3(p, myTransform.localScale.y, myTransform.localScale.z);
+	}
+}

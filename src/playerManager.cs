@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class playerManager : MonoBehaviour {
+
+	bool isDead = false;
+	void Start () {
+	
+	}
+
+}

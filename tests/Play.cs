@@ -1,0 +1,28 @@
+// Runs the game as the host does: a scene started by name, a touch script, and what it printed.
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    // A new, empty save folder for a test; pass it to Run to keep saves between runs.
+    public static string NewData()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    public static string Run(string scene, string script, string data = null)
+    {
+        Application.persistentDataPath = data ?? NewData();
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try { Host.Run(new StringReader(script), Scenes.Index(scene)); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+}

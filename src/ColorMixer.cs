@@ -419,9 +419,11 @@ public class ColorMixer : MonoBehaviour {
 	/// <param name="path">Path to the file that will be overwritten or created if it doesn't exist.</param>
 	public bool SaveColorsToPath (string path) {
 		int count = materials.Length;
+		try {
 		for (int i = 0; i < count; i++) {
 			ES2.Save<Color> (materials [i].color, path + "?tag=" + materials[i].name);
 		}
+		} catch (System.Exception) { return false; }
 		return true;
 	}
 }

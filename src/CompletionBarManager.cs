@@ -9,6 +9,7 @@ public class CompletionBarManager : MonoBehaviour
 	void Start () 
 	{
 		myTransform = transform;
+		SetCompletion (LevelManager.Instance.GetGameCompletion () / 100.0f);
 	}
 	
 	// Update is called once per frame

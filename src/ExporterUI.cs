@@ -40,6 +40,11 @@ public class ExporterUI : MonoBehaviour {
 				colorsExported.SetActive(false);
 				failedToExport.SetActive(false);
 			}
+		} else if (exportButton.IsReleased()) {
+			isShowing = true;
+			PopMenuControls.Instance.ShowCase (true);
+			XoutObj.SetActive(true);
+			ExportColors();
 		}
 	}
 

@@ -7,7 +7,7 @@ public class GameEffectsManager : MonoBehaviour
 	public string dataPath = "stateData.txt";
 
 	bool canSwitch = true;
-	int qualityLevel = 2;
+	int qualityLevel = 1;
 	bool musicSwitchState = false;
 	bool soundEffectsSwitchState = false;
 	int lastVeiwedLevel = 0;

@@ -54,7 +54,7 @@ public class MusicPlayer : MonoBehaviour {
 
 		if(currentLvl > 0)
 		{
-			if(currentLvl == 1) 
+			if(currentLvl == 2) 
 			{
 				// Track 0 carries on uninterrupted if the menu is reloaded while it plays.
 				if(currentTrack != 0) 

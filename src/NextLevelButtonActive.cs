@@ -19,7 +19,7 @@ public class NextLevelButtonActive : MonoBehaviour {
 void OnEnable()
 	{
 		if(LevelManager.Instance.IsLevelLocked(Application.loadedLevel - LevelManager.Instance.GEtLevelOffset() + 1) == false &&
-		   Application.loadedLevel < LevelManager.Instance.GetNumOfLevels() - 1) 
+		   Application.loadedLevel - LevelManager.Instance.GEtLevelOffset() < LevelManager.Instance.GetNumOfLevels() - 1) 
 		{
 			nextLevelObj.SetActive(true);
 		}

@@ -2,8 +2,8 @@
  * Fills the pause screen with the level name, the selected difficulty badge, a completion stamp,
  * and the active challenge texts with their completed fillers. Start collects child objects named
  * "filler" and the Text components under difficultiesParent, and the two are paired by index.
- * Update redraws only when SelectedDifficulty's value differs from the one last drawn. It also
- * waits until LevelManager has loaded and gives a level ID of zero or more.
+ * Update redraws when SelectedDifficulty's value differs from the one last drawn, and once each
+ * time it is shown. It also waits until LevelManager has loaded and gives a level ID of zero or more.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -70,10 +70,11 @@ public class PauseDisplay : MonoBehaviour {
 
     /// <summary>
     /// Refreshes the challenge info and level ID every time the object is enabled, not only on the
-    /// first Start.
+    /// first Start, and has the next Update redraw them.
     /// </summary>
     void OnEnable()
     {
+        currentDiff = -1;
         levelMan = LevelManager.Instance;
         if (levelMan)
         {

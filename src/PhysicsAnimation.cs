@@ -1613,6 +1613,7 @@ public class PhysicsAnimation : MonoBehaviour
 		if(!isRunningBalaceTrick)
 		{
 			isRunningBalaceTrick = true;
+			StartCoroutine(enumNosey());
 		}
 	}
 	
@@ -1654,6 +1655,7 @@ public class PhysicsAnimation : MonoBehaviour
 		if(!isRunningBalaceTrick)
 		{
 			isRunningBalaceTrick = true;
+			StartCoroutine(enumManny());
 		}
 	}
 	

@@ -193,6 +193,7 @@ public class RagDollManager : MonoBehaviour
             // The player's own rigidbody is frozen last, after its velocity has been copied to the
             // limbs and the bike.
             playerBody.isKinematic = true;      //stop player rigidbody
+            StartCoroutine(enumAutoReset());
            
         }
     }

@@ -1,7 +1,7 @@
 /*
  * Runs the level-select screen. It collects every TouchButtonLogic under this object as level
  * buttons and remembers the index of the last one released. When the play button is released, it
- * turns off the buttons through GameEffectsManager and asks LevelManager to load a level.
+ * turns off the buttons through GameEffectsManager and has LevelPreLoader load the level picked.
  */
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -48,7 +48,8 @@ public class levelLaunchScript : MonoBehaviour {
             GameEffectsManager.instance.EnableButtons(false); //Disable level select buttons
 
             //Load level 
-            LevelManager.Instance.LoadLevel(1,1);
+            LevelPreLoader.Instance.PreLoadLevel(LevelManager.Instance.GEtLevelOffset() + selectedLevelID);
+            LevelPreLoader.Instance.LoadLevel();
             
         }
 	}

@@ -127,7 +127,7 @@ public class shadowCamFollow : MonoBehaviour {
 				currentOffset = LerpOffset(currentOffset,mannyOffset,mannyFollowSpeed);
 
 				
-			}else if(motion.GetTimeManny() >changeOffsetTimer){
+			}else if(motion.GetTimeNosey() >changeOffsetTimer){
 				
 				
 				currentState=eState.eNosey;

@@ -17,7 +17,15 @@ public static partial class Scenes
     };
 
     // Scenes outside the build list; Application.levelCount counts the build list alone.
-    static readonly List<KeyValuePair<string, Action>> extras = new List<KeyValuePair<string, Action>>();
+    static readonly List<KeyValuePair<string, Action>> extras = new List<KeyValuePair<string, Action>>
+    {
+        new KeyValuePair<string, Action>("touchInput", TouchInput),
+        new KeyValuePair<string, Action>("components", Components),
+        new KeyValuePair<string, Action>("touchKit", TouchKit),
+        new KeyValuePair<string, Action>("posterMenu", PosterMenu),
+        new KeyValuePair<string, Action>("boot", Boot),
+        new KeyValuePair<string, Action>("splash", Splash),
+    };
 
     public static void Register()
     {

@@ -59,7 +59,7 @@ namespace TouchControlsKit
             controllers = FindObjectsOfType<TouchController>();
             controllersCount = controllers.Length;
             InputManager.controllers.Clear();
-            foreach (var c in controllers) InputManager.controllers[c.myName] = c;
+            foreach (var c in controllers) { InputManager.controllers[c.myName] = c; c.CalculationSizeAndPosition(); }
         }
 
         protected void FinalUpdate(int touchCount)

@@ -146,7 +146,7 @@ namespace UnityEngine
         static void RunStarts()
         {
             foreach (var mb in Live())
-                if (!mb.started) { mb.started = true; Message(mb, "Start", null); }
+                if (!mb.started && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; Message(mb, "Start", null); }
         }
         static void Resume(Coroutine.Wait phase)
         {

@@ -59,7 +59,8 @@ namespace UnityEngine
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
         public static event Action<string> URLOpened;
 
-        public static void LoadLevel(int index) { LoadLevelAsync(index); }
+        // Not spread over frames as LoadLevelAsync is: the scene loads at the end of this frame.
+        public static void LoadLevel(int index) { var op = LoadLevelAsync(index); if (op != null) op.progress = 0.9f; }
         public static void LoadLevel(string name) { LoadLevel(EngineHost.SceneIndex(name)); }
         public static AsyncOperation LoadLevelAsync(int index)
         {

@@ -128,9 +128,7 @@ public static partial class Scenes
         grind.backWheel = backWheel.gameObject;
         rider.AddComponent<ImpactCollider>();
         rider.AddComponent<collisionManager>();
-        var stability = rider.AddComponent<Stabillity>();
-        stability.stabilityAir = 0.3f;
-        stability.speedAir = 2f;
+        rider.AddComponent<Stabillity>();
         var flight = rider.AddComponent<flightPath_New>();
         flight.pathSteps = 30; flight.timeScaleCheck = 0.1f; flight.FlightStartYpos = 0.35f;
         flight.ridable = 1 | 1 << 9;

@@ -1,0 +1,208 @@
+// The rider's jobs in a level: riding (7), tricks (8), crash (11), camera (12) and bike sounds (13).
+using System;
+using System.IO;
+using RootMotion.FinalIK;
+using UnityEngine;
+using Xunit;
+
+public class RiderTests
+{
+    // A script that calls the probe at each comment "# name".
+    class ProbedScript : StringReader
+    {
+        readonly Action<string> probe;
+        public ProbedScript(string script, Action<string> probe) : base(script) { this.probe = probe; }
+        public override string ReadLine()
+        {
+            string line = base.ReadLine();
+            if (line != null && line.StartsWith("#")) probe?.Invoke(line.Substring(1).Trim());
+            return line;
+        }
+    }
+
+    // From the intro through the main menu (enter, centre button, play) into level 1, then the script.
+    const string ToLevel1 = "wait 420\ntap Enter\nwait 60\ntap Select\nwait 30\ntap Play\nwait 60\n";
+
+    static string Run(string script, Action<string> probe = null)
+    {
+        Application.persistentDataPath = Play.NewData();
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try { Host.Run(new ProbedScript(ToLevel1 + script, probe), Scenes.Index("intro")); }
+        finally { Console.SetOut(console); }
+        Assert.Equal("level1", Application.loadedLevelName);
+        Assert.Empty(EngineHost.Errors);
+        return output.ToString();
+    }
+
+    const string Pedal = "hold PedalButton 60\nrelease\nwait 10\n", Hop = "press TrickStick\nwait 40\nrelease\nwait 2\n";
+    const string Lift = "lift FrontWheel\nlift BackWheel\n", Land = "ground FrontWheel\nground BackWheel\n";
+
+    static T Get<T>(string name) where T : Component { return Host.Find(name).GetComponent<T>(); }
+    static Motion Motion { get { return Get<Motion>("Rider"); } }
+    static Rigidbody Rider { get { return Get<Rigidbody>("Rider"); } }
+    static string Text(string name) { return Get<GUIText>(name).text; }
+    static AudioSource Audio(string name) { return Get<AudioSource>(name); }
+    static IKSolverFullBodyBiped IK { get { return Get<FullBodyBipedIK>("Rider").solver; } }
+
+    [Fact]
+    public void PedalRidesForwardTheStickHopsTiltLeansInTheAirAndItLands()
+    {
+        Run(Hop + "# held\n" + Pedal + "# pedalled\n" + Hop + "# hopped\n" + Lift + "accel 0.5 0 0\nwait 30\n# air\naccel 0 0 0\nwait 20\n" +
+            Land + "wait 20\n# landed\ncollide BackPegs Ground Stay\n# contact\n", at =>
+        {
+            var rider = Rider;
+            if (at == "held") Assert.Equal(Vector3.zero, rider.velocity);   // held still until the first pedal
+            if (at == "pedalled")
+            {
+                Assert.True(rider.transform.position.z < -5f && Motion.GetForwardVel() > 7f && Motion.IsGrounded());
+                Assert.True(Audio("PedalSound").oneShotCount > 3);
+            }
+            if (at == "hopped") Assert.True(rider.velocity.y > 3f);
+            if (at == "air") Assert.True(Motion.IsAir() && Quaternion.Angle(rider.transform.rotation, Quaternion.Euler(0f, 180f, 0f)) > 10f);
+            if (at == "landed") Assert.True(Motion.IsGrounded() && !RagDollManager.Instance.IsDead());
+            if (at == "contact") Assert.True(ImpactCollider.Instance.GetBackPegGrounded() && ImpactCollider.Instance.IsGrinding());
+        });
+    }
+
+    [Fact]
+    public void AWheelieWithTiltScoresMannyOrNoseyAfterItsTimeAndRunsThePose()
+    {
+        foreach (var c in new[] { ("FrontWheel", "0.3", "Manny", "manny", 1f), ("BackWheel", "0.3", "Nosey", "nosey", 2f), ("FrontWheel", "0", "", "manny", 1f) })
+            Run(Pedal + "lift " + c.Item1 + "\naccel " + c.Item2 + " 0 0\nwait 10\n# early\nwait 35\n# held\n", at =>
+            {
+                if (at == "early") Assert.Equal("", Text("TrickText"));
+                if (at == "held")
+                {
+                    Assert.Equal(c.Item3, Text("TrickText"));
+                    Assert.True(Get<Animation>("Rider").IsPlaying(c.Item4));
+                    float cameraHeight = Host.Find("CameraRig").transform.position.y - Rider.transform.position.y;
+                    Assert.True(Mathf.Abs(cameraHeight - c.Item5) < 0.3f);   // the camera takes the state's offset
+                }
+            });
+    }
+
+    [Fact]
+    public void PegsAndTiresOnARailGiveTheGrindsWithTheirSoundAndGrindManagerSwapsLayers()
+    {
+        var cases = new[] { ("lift FrontWheel\nground FrontPegs", "0", "Smith", "BackPegGrind"), ("ground BackPegs", "0", "Feeble", "FrontPegGrind"),
+            (Lift + "ground FrontPegs\nground BackPegs", "0", "Pegs", "FrontPegGrind"), (Lift + "ground BackPegs", "0.3", "Ice", "BackPegGrind"),
+            (Lift + "ground FrontPegs", "0.3", "Tooth", "FrontPegGrind") };
+        foreach (var c in cases)
+            Run(Pedal + c.Item1 + "\naccel " + c.Item2 + " 0 0\nwait 45\n# grind\n", at =>
+            {
+                Assert.Equal(c.Item3, Text("TrickText"));
+                Assert.True(Audio(c.Item4).isPlaying && Audio(c.Item4).pitch > 1.5f);
+                Assert.True(Motion.IsGrinding());
+            });
+        Run(Pedal + Hop + Lift + "press SmithButton\nwait 5\n# smith\nrelease\nwait 5\n# off\n", at =>
+            Assert.Equal(at == "smith" ? 8 : 12, Host.Find("BackWheel").layer));
+        Run(Pedal + "wait 150\n# rail\n", at => Assert.Equal("Double Tire Ride", Text("TrickText")));   // both tires ride the rail
+    }
+
+    [Fact]
+    public void TheTrickStickRunsTheTrickOfItsSectorWithItsSoundIKAndText()
+    {
+        string o = Run(Pedal + "press TrickStick\ndrag -100 0 5\nwait 3\n" + Lift + "wait 5\n# trick\nwait 40\n" + Land + "release\nwait 30\n# landed\nscreen\n", at =>
+        {
+            if (at == "trick")
+            {
+                Assert.Equal("Barspin", Text("TrickText"));
+                Assert.True(Host.Find("BarspinOn").activeSelf && !Host.Find("BarspinOff").activeSelf);
+                Assert.Equal("barSpin", Audio("TrickSound").lastOneShot.name);
+                Assert.Equal(0f, IK.leftHandEffector.positionWeight);
+                Assert.Equal(0f, IK.bodyEffector.positionWeight);
+            }
+            if (at == "landed") Assert.Equal(1f, IK.leftHandEffector.positionWeight);
+        });
+        Assert.Contains("CHECK TRICK: Barspin", o);
+        Assert.Contains("LandedText: text \"Trick Landed!\"", o);
+        Assert.Contains("ScoreText: text \"score0\"", o);
+        Assert.Contains("FPS: text \"60.00\"", o);
+
+        Run(Pedal + "press TrickStick\ndrag 0 100 5\nwait 3\n" + Lift + "wait 5\n# turndown\n", at =>
+        {
+            Assert.Equal("Turndown", Text("TrickText"));
+            Assert.Equal("turnDownEnter", Audio("TrickSound").lastOneShot.name);
+            Assert.True(Get<Animation>("Rider").IsPlaying("turnDownHop"));
+        });
+        foreach (var c in new[] { ("6", "180"), ("30", "360") })
+            Run(Pedal + Hop + Lift + "press SpinButton\nwait " + c.Item1 + "\nrelease\nwait 50\n" + Land + "wait 20\n# landed\n",
+                at => Assert.Equal(c.Item2, Text("TrickText")));
+    }
+
+    [Fact]
+    public void AHitOnTheBodyRagdollsTheRiderLoosensTheBikeAndRestartsTheLevel()
+    {
+        Run("hold PedalButton 30\nrelease\ntrigger Body Head\nwait 10\n# alive\ntrigger BroadPhase Ground\n# near\n" +
+            "trigger BroadPhase Ground exit\n# clear\ntrigger BroadPhase Ground\ntrigger Body Ground\nwait 5\n# crashed\ncollide Body Ground\n# thud\nwait 200\n# reset\n", at =>
+        {
+            if (at == "alive") Assert.False(RagDollManager.Instance.IsDead());   // a limb touching the body: no bail
+            if (at == "near" || at == "clear") Assert.Equal(at == "near", Get<BoxCollider>("Head").enabled);
+            if (at == "crashed")
+            {
+                var bike = Host.Find("Bike");
+                Assert.True(RagDollManager.Instance.IsDead() && Rider.isKinematic);
+                Assert.Null(bike.transform.parent);
+                Assert.Same(bike.GetComponent<Rigidbody>(), Get<ConfigurableJoint>("FrontEnd").connectedBody);
+                Assert.Equal(0f, Get<FullBodyBipedIK>("Rider").solver.IKPositionWeight);
+                Assert.False(Get<Animation>("Rider").enabled);
+                var spine = Get<BoxCollider>("Spine");
+                Assert.True(spine.enabled && !spine.isTrigger && !Get<Rigidbody>("Spine").isKinematic);
+            }
+            if (at == "thud") Assert.Equal("bodyImpact", Audio("Body").lastOneShot.name);
+            if (at == "reset")
+            {
+                Assert.Equal("level1", Application.loadedLevelName);
+                Assert.True(Time.timeSinceLevelLoad < 2f && !RagDollManager.Instance.IsDead());
+                Assert.Equal(Host.Find("Rider").transform, Host.Find("Bike").transform.parent);
+            }
+        });
+    }
+
+    [Fact]
+    public void TheCameraFollowsWithTheStatesOffsetAndShakesOnImpacts()
+    {
+        Run("wait 60\n# idle\n" + Pedal + "lift FrontWheel\nground FrontPegs\nwait 90\n# grind\nlift FrontPegs\nground FrontWheel\nwait 10\n" + Hop + Lift + "wait 50\n" + Land + "wait 6\n# impact\nkey G\nkey LeftArrow\nwait 5\n# keys\n", at =>
+        {
+            Vector3 offset = Host.Find("CameraRig").transform.position - Host.Find("Rider").transform.position;
+            if (at == "idle") Assert.True(Mathf.Abs(offset.x + 6f) < 0.5f && Mathf.Abs(offset.y - 1.5f) < 0.3f);
+            if (at == "grind") Assert.True(offset.y > 2.2f);
+            if (at == "impact") Assert.True(Host.Find("Gyro").transform.localPosition.y < -0.05f);
+            if (at == "keys")
+            {
+                Assert.True(Host.Find("Main Camera").transform.localPosition.y < -0.05f);
+                Assert.Equal(0.5f, Host.Find("SideScrollCam").transform.position.z, 3);
+            }
+            Assert.Equal(Host.Find("Rider").transform.position.y - 0.33f, Host.Find("Shadow").transform.position.y, 3);
+        });
+    }
+
+    [Fact]
+    public void BikeSoundsFollowSpeedAndHits()
+    {
+        Run("# still\n" + Pedal + "# rolling\nlift FrontWheel\nground FrontPegs\nwait 30\n# grind\nlift FrontPegs\nground FrontWheel\nwait 5\n# rolled\n" +
+            Hop + Lift + "press SpinButton\nwait 6\nrelease\nwait 50\nground BackPegs\n" + Land + "wait 5\n# fakie\n", at =>
+        {
+            var rolling = Audio("RollingSurface");
+            if (at == "still") Assert.Equal(0f, rolling.volume);
+            if (at == "rolling") Assert.True(rolling.isPlaying && rolling.volume > 0.5f && rolling.pitch > 1.2f);
+            if (at == "grind") Assert.True(Audio("BackPegGrind").isPlaying && Audio("BackPegGrind").clip.name == "BackPegGrindHigh");
+            if (at == "rolled") Assert.False(Audio("BackPegGrind").isPlaying);
+            if (at == "fakie")
+            {
+                Assert.Equal("BackWheelSqueak", Audio("BackWheel").lastOneShot.name);
+                Assert.Equal("BackPegsHit", Audio("BackPegs").lastOneShot.name);
+            }
+        });
+    }
+
+    [Fact]
+    public void TheHudsPauseHelpAndRestartButtonsReachPauseControl()
+    {
+        Run("tap PauseButton\nwait 20\n# paused\n", at => Assert.True(Time.timeScale == 0f && !Host.Find("HUD").activeSelf));
+        Run("tap HelpButton\nwait 5\n# help\n", at => Assert.True(Time.timeScale == 0f && Host.Find("HelpMenu").activeSelf));
+        Run(Pedal + "tap RestartButton\nwait 60\n# restarted\n", at => Assert.Equal(0f, Host.Find("Rider").transform.position.z));
+    }
+}

@@ -93,11 +93,12 @@ public static class Host
         }
     }
 
-    // Raw points "x,y": the first finger, the second... Fingers left out end.
+    // Raw points "x,y": the first finger, the second...; "-" lifts that finger. Fingers left out end.
     static void Points(string[] points)
     {
         for (int i = 0; i < points.Length; i++)
         {
+            if (points[i] == "-") { if (i < fingers.Count) fingers[i].phase = TouchPhase.Ended; continue; }
             var xy = points[i].Split(',');
             var at = new Vector2(F(xy[0]), F(xy[1]));
             if (i < fingers.Count && fingers[i].phase != TouchPhase.Ended)

@@ -9,15 +9,13 @@ public class AssetTests
     [Fact]
     public void ES2InitRegistersTheTypesAndAClipSavesAndLoadsBack()
     {
-        Scenes.Register();
-        EngineHost.Start(Scenes.Index("mainMenu"));
-        Application.persistentDataPath = Play.NewData();
-        var init = new GameObject("ES2").AddComponent<ES2Init>();
+        ES2.initialised = false;
+        ES2TypeManager.types.Clear();
+        Play.Run("intro", "wait 1\n");
         Assert.True(ES2.initialised);
         Assert.IsType<ES2_AudioClip>(ES2TypeManager.types[typeof(AudioClip)]);
         Assert.IsType<ES2_Color>(ES2TypeManager.types[typeof(Color)]);
-        EngineHost.Frame();
-        Assert.False(init);
+        Assert.DoesNotContain(EngineHost.Objects(), o => o.name == "ES2");
 
         var clip = AudioClip.Create("ring", 3, 2, 8000, false, false);
         var data = new float[] { 0.1f, -0.2f, 0.3f, -0.4f, 0.5f, -0.6f };
@@ -34,8 +32,6 @@ public class AssetTests
     [Fact]
     public void ConstraintsMoveByTheirWeightAndStayAtZero()
     {
-        Scenes.Register();
-        EngineHost.Start(Scenes.Index("mainMenu"));
         var t = new GameObject("held").transform;
         var position = new ConstraintPosition(t) { position = new Vector3(10f, 0f, 0f), weight = 0f };
         position.UpdateConstraint();

@@ -24,32 +24,15 @@ public class ExtraTests
         Assert.Empty(EngineHost.Errors);
     }
 
-    static void Frame(params (float x, TouchPhase phase)[] touches)
-    {
-        EngineHost.BeforeFrame = () =>
-        {
-            Input.Fingers.Clear();
-            foreach (var t in touches) Input.Fingers.Add(new Touch { fingerId = (int)t.x, position = new Vector2(t.x, 320f), phase = t.phase });
-        };
-        EngineHost.Frame();
-    }
-
-    // The host's script lifts the last fingers only: here the first finger (on Left) lifts while the second
-    // (on Right) stays, so the touches behind it move down one index.
+    // The first finger (on Left) lifts while the second (on Right) stays: the touches behind it move down one index.
     [Fact]
     public void FirstFingerLiftingShiftsTheNextButtonsTouchIndex()
     {
-        Play.Run("touchInput", "wait 1\n");
-        var right = Host.Find("Right").GetComponent<TouchButtonLogic>();
-        Frame((336f, TouchPhase.Began));
-        Frame((336f, TouchPhase.Stationary), (624f, TouchPhase.Began));
-        Assert.Equal(1, right.GetTouchID());
-        Frame((336f, TouchPhase.Ended), (624f, TouchPhase.Stationary));
-        Frame((624f, TouchPhase.Stationary));
-        Assert.Equal(0, right.GetTouchID());
-        Assert.True(right.IsHeld());
-        Frame((624f, TouchPhase.Ended));
-        Assert.True(right.IsReleased());
+        var s = Screens(Play.Run("touchInput", "wait 1\ntouch 336,320\ntouch 336,320 624,320\nscreen\n"
+            + "touch - 624,320\ntouch 624,320\nscreen\ntouch\nscreen\n"));
+        Assert.Contains("MultiState: text \"ids 0 1 held True True", s[0]);
+        Assert.Contains("MultiState: text \"ids -1 0 held False True", s[1]);
+        Assert.Contains("MultiState: text \"ids -1 -1 held False False", s[2]);
         Assert.Empty(EngineHost.Errors);
     }
 

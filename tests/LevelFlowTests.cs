@@ -7,7 +7,6 @@ using Xunit;
 public class LevelFlowTests
 {
     // Intro, title page, level browser's centre button (level 1), play.
-    const string ToLevel1 = "wait 420\ntap Enter\nwait 60\ntap Select\nwait 30\ntap Play\nwait 60\n";
 
     // What each `screen` step printed, in order, the scene's name first.
     static string[] Screens(string output)
@@ -30,7 +29,7 @@ public class LevelFlowTests
     public void Job5_LevelsLoadThroughTheLoadingScreenAndBetweenEachOther()
     {
         // Four challenges done: level 2 (3 needed) is open.
-        string output = Play.Run("intro", ToLevel1 + "trigger FinishLine Bike\nwait 60\nscreen\ntap NextLevelButton\nwait 10\nscreen\nwait 60\nscreen\n"
+        string output = Play.Run("intro", Play.ToLevel1 + "trigger FinishLine Bike\nwait 60\nscreen\ntap NextLevelButton\nwait 10\nscreen\nwait 60\nscreen\n"
             + "trigger FinishLine Bike\nwait 60\nscreen\ntap PrevLevelButton\nwait 60\nscreen\n"
             + "tap PauseButton\nwait 20\ntap MainMenuButton\nwait 60\nscreen\n", Seeded(0, 1, 2, 3));
         var s = Screens(output);
@@ -64,7 +63,7 @@ public class LevelFlowTests
     {
         // Three easy ones done before; a barspin (the first) is landed, then the line is crossed.
         string data = Seeded(1, 2, 3);
-        string output = Play.Run("intro", ToLevel1 + "hold PedalButton 60\nrelease\nwait 10\npress TrickStick\ndrag -100 0 5\nwait 3\n"
+        string output = Play.Run("intro", Play.ToLevel1 + "hold PedalButton 60\nrelease\nwait 10\npress TrickStick\ndrag -100 0 5\nwait 3\n"
             + "lift FrontWheel\nlift BackWheel\nwait 45\nground FrontWheel\nground BackWheel\nrelease\nwait 30\nscreen\n"
             + "trigger FinishLine Bike\nwait 60\nscreen\nwait 300\nscreen\n", data);
         var s = Screens(output);
@@ -87,7 +86,7 @@ public class LevelFlowTests
     [Fact]
     public void Job10_PauseResumeHelpAndRestart()
     {
-        string output = Play.Run("intro", ToLevel1 + "tap PauseButton\nwait 20\nscreen\ntap ReloadButton\nwait 5\nscreen\n"
+        string output = Play.Run("intro", Play.ToLevel1 + "tap PauseButton\nwait 20\nscreen\ntap ReloadButton\nwait 5\nscreen\n"
             + "tap ResumeButton\nwait 20\nscreen\ntap HelpButton\nwait 5\nscreen\ntap HelpRight\nwait 15\ntap HelpRight\nwait 15\ntap HelpRight\nwait 15\nscreen\n"
             + "tap HelpLeft\nwait 15\nscreen\ntap HelpClose\nwait 5\nscreen\ntap RestartButton\nwait 5\nscreen\n");
         var s = Screens(output);
@@ -113,7 +112,7 @@ public class LevelFlowTests
     public void Job10_AFinishAfterAPauseShowsItsChallengeAndAllowsRestart()
     {
         // A pause first: the finish menu still shows the level's challenge filled.
-        string output = Play.Run("intro", ToLevel1 + "tap PauseButton\nwait 20\ntap ResumeButton\nwait 20\n"
+        string output = Play.Run("intro", Play.ToLevel1 + "tap PauseButton\nwait 20\ntap ResumeButton\nwait 20\n"
             + "trigger FinishLine Bike\nwait 20\ntrigger FinishLine Bike\nwait 40\nscreen\n"
             + "tap MediumButton\nwait 5\nscreen\ntap ReplayButton\nwait 5\nscreen\n");
         var s = Screens(output);

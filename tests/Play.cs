@@ -7,6 +7,9 @@ using UnityEngine;
 
 public static class Play
 {
+    // From the intro through the title page and the level browser into level 1, as a user taps.
+    public const string ToLevel1 = "wait 420\ntap Enter\nwait 60\ntap Select\nwait 30\ntap Play\nwait 60\n";
+
     // A new, empty save folder for a test; pass it to Run to keep saves between runs.
     public static string NewData()
     {

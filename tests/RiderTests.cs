@@ -21,7 +21,6 @@ public class RiderTests
     }
 
     // From the intro through the main menu (enter, centre button, play) into level 1, then the script.
-    const string ToLevel1 = "wait 420\ntap Enter\nwait 60\ntap Select\nwait 30\ntap Play\nwait 60\n";
 
     static string Run(string script, Action<string> probe = null)
     {
@@ -29,7 +28,7 @@ public class RiderTests
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
-        try { Host.Run(new ProbedScript(ToLevel1 + script, probe), Scenes.Index("intro")); }
+        try { Host.Run(new ProbedScript(Play.ToLevel1 + script, probe), Scenes.Index("intro")); }
         finally { Console.SetOut(console); }
         Assert.Equal("level1", Application.loadedLevelName);
         Assert.Empty(EngineHost.Errors);

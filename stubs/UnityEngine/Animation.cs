@@ -1,6 +1,5 @@
 // Engine stand-in: legacy Animation with named states advanced each frame by EngineHost, AnimationClip with a length, Animator triggers.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,7 +22,6 @@ namespace UnityEngine
         bool playing;
         float weightFrom, weightTo, fadeLength, fadeElapsed = -1f;
         bool stopWhenFaded;
-        List<KeyValuePair<Transform, bool>> mixing = new List<KeyValuePair<Transform, bool>>();
 
         public string name;
         public AnimationClip clip;
@@ -46,14 +44,10 @@ namespace UnityEngine
             set { playing = value; if (!value) fadeElapsed = -1f; }
         }
 
-        public void AddMixingTransform(Transform mix) { AddMixingTransform(mix, true); }
-        public void AddMixingTransform(Transform mix, bool recursive) { mixing.Add(new KeyValuePair<Transform, bool>(mix, recursive)); }
-
         internal AnimationState Copy(Animation newOwner)
         {
             var s = (AnimationState)MemberwiseClone();
             s.owner = newOwner;
-            s.mixing = new List<KeyValuePair<Transform, bool>>(mixing);
             return s;
         }
 
@@ -95,7 +89,7 @@ namespace UnityEngine
         }
     }
 
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
         List<AnimationState> states = new List<AnimationState>();
         bool autoPlayed;
@@ -119,7 +113,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -179,7 +172,6 @@ namespace UnityEngine
         }
 
         public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
-        public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
         // Fades the state towards targetWeight; the other states are left alone.
         public void Blend(string animation, float targetWeight, float fadeLength)
         {
@@ -189,11 +181,7 @@ namespace UnityEngine
             s.FadeTo(targetWeight, fadeLength, false);
         }
 
-        public void Stop() { foreach (var s in states) s.Stop(); }
         public void Stop(string name) { var s = this[name]; if (s != null) s.Stop(); }
-        public void Rewind() { foreach (var s in states) s.time = 0f; }
-        public void Rewind(string name) { var s = this[name]; if (s != null) s.time = 0f; }
-        public void Sample() { }
 
         public bool IsPlaying(string name) { var s = this[name]; return s != null && s.enabled; }
         public bool isPlaying { get { foreach (var s in states) if (s.enabled) return true; return false; } }
@@ -222,7 +210,6 @@ namespace UnityEngine
     {
         // Every trigger set so far, oldest first; the host reads them.
         public List<string> triggers = new List<string>();
-        public string lastTrigger { get { return triggers.Count > 0 ? triggers[triggers.Count - 1] : null; } }
 
         internal override void OnCloned() { triggers = new List<string>(); }
 

@@ -83,16 +83,6 @@ namespace UnityEngine
             get { return pitchValue; }
             set { Advance(); pitchValue = value; }
         }
-        public float time
-        {
-            get
-            {
-                Advance();
-                if (!playing || current == null || current.length <= 0f) return position;
-                return loop ? position % current.length : position;
-            }
-            set { Advance(); position = Math.Max(0f, value); }
-        }
         public bool isPlaying
         {
             get

@@ -57,7 +57,6 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { all.Add(go); }
         public static IEnumerable<GameObject> Objects() { return all.ToArray(); }
-        public static GameObject[] RootObjects() { return roots.ToArray(); }
 
         // The object and all below it, depth first, skipping inactive ones unless asked.
         internal static IEnumerable<GameObject> Hierarchy(GameObject root, bool includeInactive)

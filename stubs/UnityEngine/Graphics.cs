@@ -10,103 +10,38 @@ namespace UnityEngine
         public virtual int height { get { return texHeight; } set { texHeight = value; } }
     }
 
-    // Pixels are kept only once something is written; a blank texture reads white everywhere.
+    // Placeholder art is blank: every pixel reads white.
     public class Texture2D : Texture
     {
-        Color[] pixels;
-
         public Texture2D(int width, int height) { texWidth = width; texHeight = height; }
-
-        // Coordinates outside the texture repeat, as with the engine's default wrap mode.
-        int Index(int x, int y)
-        {
-            x %= texWidth; if (x < 0) x += texWidth;
-            y %= texHeight; if (y < 0) y += texHeight;
-            return y * texWidth + x;
-        }
-        public Color GetPixel(int x, int y)
-        {
-            if (pixels == null || texWidth <= 0 || texHeight <= 0) return Color.white;
-            return pixels[Index(x, y)];
-        }
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (texWidth <= 0 || texHeight <= 0) return;
-            if (pixels == null) { pixels = new Color[texWidth * texHeight]; for (int i = 0; i < pixels.Length; i++) pixels[i] = Color.white; }
-            pixels[Index(x, y)] = color;
-        }
-        public void Apply() { }
+        public Color GetPixel(int x, int y) { return Color.white; }
     }
 
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
 
         public Material() { name = ""; }
-        public Material(Material source)
-        {
-            name = source.name;
-            color = source.color;
-            mainTexture = source.mainTexture;
-        }
     }
 
     public class Sprite : Object { }
     public class Mesh : Object { }
 
-    // material/materials give this renderer its own copy of each shared material on first use, as the engine does.
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material[] slots = new Material[0];
-        bool[] owned = new bool[0];
 
-        internal override void OnCloned()
-        {
-            slots = (Material[])slots.Clone();
-            owned = new bool[slots.Length];
-        }
+        internal override void OnCloned() { slots = (Material[])slots.Clone(); }
 
-        void Own(int i)
-        {
-            if (owned[i] || slots[i] == null) return;
-            slots[i] = new Material(slots[i]) { name = slots[i].name + " (Instance)" };
-            owned[i] = true;
-        }
-
-        public Material sharedMaterial
-        {
-            get { return slots.Length > 0 ? slots[0] : null; }
-            set
-            {
-                if (slots.Length == 0) { slots = new Material[1]; owned = new bool[1]; }
-                slots[0] = value; owned[0] = false;
-            }
-        }
         public Material[] sharedMaterials
         {
             get { return (Material[])slots.Clone(); }
-            set { slots = (Material[])value.Clone(); owned = new bool[slots.Length]; }
-        }
-        public Material material
-        {
-            get { if (slots.Length == 0) return null; Own(0); return slots[0]; }
-            set { sharedMaterial = value; owned[0] = true; }
-        }
-        public Material[] materials
-        {
-            get { for (int i = 0; i < slots.Length; i++) Own(i); return (Material[])slots.Clone(); }
-            set { sharedMaterials = value; for (int i = 0; i < owned.Length; i++) owned[i] = true; }
+            set { slots = (Material[])value.Clone(); }
         }
     }
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
-        public bool orthographic;
-        public float orthographicSize = 5f;
-
         // The first active, enabled camera whose object is tagged MainCamera.
         public static Camera main
         {
@@ -142,7 +77,6 @@ namespace UnityEngine
             if (!isActiveAndEnabled) return false;
             return GetScreenRect().Contains(new Vector2(screenPosition.x, screenPosition.y));
         }
-        public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
     }
 
     public class GUIText : Behaviour

@@ -17,28 +17,13 @@ namespace UnityEngine
             co.Step();
             return co;
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = EngineHost.Method(GetType(), methodName);
-            return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (var co in coroutines.ToArray()) if (co.root == routine) co.Stop();
         }
-        public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
         public void StopAllCoroutines() { foreach (var co in coroutines.ToArray()) co.Stop(); }
 
-        public void Invoke(string methodName, float time)
-        {
-            StartCoroutine(InvokeLater(methodName, time));
-        }
-        IEnumerator InvokeLater(string methodName, float time)
-        {
-            yield return new WaitForSeconds(time);
-            EngineHost.Message(this, methodName, null);
-        }
-        public static new void print(object message) { Debug.Log(message); }
+        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }

@@ -120,16 +120,6 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get { return hitCollider; } }
-        public Rigidbody rigidbody { get { return hitCollider != null ? hitCollider.attachedRigidbody : null; } }
-        public Transform transform
-        {
-            get
-            {
-                if (hitCollider == null) return null;
-                Rigidbody body = hitCollider.attachedRigidbody;
-                return body != null ? body.transform : hitCollider.transform;
-            }
-        }
     }
 
     public struct ContactPoint
@@ -147,7 +137,5 @@ namespace UnityEngine
         public Rigidbody rigidbody { get; internal set; }
         public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; }
-        public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : hitObject; } }
-        public Transform transform { get { return gameObject.transform; } }
     }
 }

@@ -6,27 +6,12 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public Rigidbody attachedRigidbody { get { return Rigidbody.Of(gameObject); } }
-        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 center;
         public Vector3 size = Vector3.one;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                var b = new Bounds(transform.TransformPoint(center - size * 0.5f), Vector3.zero);
-                for (int i = 1; i < 8; i++)
-                {
-                    var corner = new Vector3((i & 1) != 0 ? 0.5f : -0.5f, (i & 2) != 0 ? 0.5f : -0.5f, (i & 4) != 0 ? 0.5f : -0.5f);
-                    b.Encapsulate(transform.TransformPoint(center + Vector3.Scale(size, corner)));
-                }
-                return b;
-            }
-        }
 
         // Where a ray (unit direction) enters the oriented box; a ray starting inside does not hit it.
         internal bool Intersect(Vector3 origin, Vector3 dir, out float t, out Vector3 normal)
@@ -60,21 +45,7 @@ namespace UnityEngine
         }
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z));
-                return new Bounds(transform.TransformPoint(center), Vector3.one * (2f * r));
-            }
-        }
-    }
+    public class SphereCollider : Collider { }
 
     public class CapsuleCollider : Collider { }
     public class MeshCollider : Collider { }
@@ -99,15 +70,7 @@ namespace UnityEngine
         public float stiffness { get; set; }
     }
 
-    public struct WheelHit
-    {
-        public Collider collider { get; set; }
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float force { get; set; }
-        public float forwardSlip { get; set; }
-        public float sidewaysSlip { get; set; }
-    }
+    public struct WheelHit { }
 
     // Which wheels touch the ground the host says through `grounded`; the rest is stored, but for rpm.
     public class WheelCollider : Collider
@@ -115,7 +78,6 @@ namespace UnityEngine
         const float WheelMass = 1f;
         public bool grounded;
         public float radius = 0.5f;
-        public float suspensionDistance = 0.1f;
         public float motorTorque;
         public float brakeTorque;
         public float steerAngle;
@@ -129,31 +91,6 @@ namespace UnityEngine
         }
 
         public bool isGrounded { get { return grounded && enabled && !destroyed && gameObject.activeInHierarchy; } }
-
-        // The ground below the wheel (a box collider if a ray finds one), and the body's weight shared by its grounded wheels.
-        public bool GetGroundHit(out WheelHit hit)
-        {
-            hit = new WheelHit();
-            if (!isGrounded) return false;
-            Vector3 up = transform.up;
-            hit.point = transform.position - up * radius;
-            hit.normal = Vector3.up;
-            if (Physics.Raycast(transform.position, -up, out RaycastHit ground, radius + suspensionDistance))
-            {
-                hit.point = ground.point;
-                hit.normal = ground.normal;
-                hit.collider = ground.collider;
-            }
-            Rigidbody body = attachedRigidbody;
-            if (body != null)
-            {
-                int count = 0;
-                foreach (var w in body.GetComponentsInChildren<WheelCollider>())
-                    if (w.isGrounded && w.attachedRigidbody == body) count++;
-                hit.force = body.mass * Physics.gravity.magnitude / Mathf.Max(count, 1);
-            }
-            return true;
-        }
 
         // Grounded: rolls with the body's speed along the wheel's forward. In the air: keeps spinning, slowed by the brake.
         internal void UpdateRpm(float dt)

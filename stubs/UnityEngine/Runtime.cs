@@ -16,11 +16,8 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static float time { get { return inFixed ? fixedClock : scaledTime; } }
         public static float deltaTime { get { return inFixed ? fixedDeltaTime : frameDelta; } }
-        public static float unscaledDeltaTime { get { return FrameLength; } }
-        public static float fixedTime { get { return fixedClock; } }
         public static float timeSinceLevelLoad { get { return scaledTime - levelLoadTime; } }
         public static float realtimeSinceStartup { get { return realTime; } }
-        public static float unscaledTime { get { return realTime; } }
 
         internal static void Reset()
         {
@@ -44,8 +41,6 @@ namespace UnityEngine
         internal static void EndFixed() { inFixed = false; if (timeScale <= 0f) fixedClock = scaledTime; }
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, OSXPlayer, LinuxPlayer, WindowsEditor, OSXEditor }
-
     public static class Application
     {
         public static int loadedLevel { get; internal set; }
@@ -53,8 +48,6 @@ namespace UnityEngine
         public static int levelCount { get { return EngineHost.Scenes.Count; } }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static int targetFrameRate = 60;
         // The host points this at a folder of its own.
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
         public static event Action<string> URLOpened;
@@ -69,7 +62,6 @@ namespace UnityEngine
             EngineHost.pendingLoad = op;
             return op;
         }
-        public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(EngineHost.SceneIndex(name)); }
         public static void Quit()
         {
             Console.WriteLine("Application.Quit");
@@ -86,9 +78,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
@@ -141,18 +131,15 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { return frameTouches[index]; }
         public static bool GetKey(KeyCode key) { return now.Contains(key.ToString()); }
         public static bool GetKeyDown(KeyCode key) { return now.Contains(key.ToString()) && !before.Contains(key.ToString()); }
-        public static bool GetKeyUp(KeyCode key) { return !now.Contains(key.ToString()) && before.Contains(key.ToString()); }
         public static bool GetButton(string name) { return now.Contains(name); }
         public static bool GetButtonDown(string name) { return now.Contains(name) && !before.Contains(name); }
         public static bool GetButtonUp(string name) { return !now.Contains(name) && before.Contains(name); }
         public static float GetAxis(string name) { return Axes.TryGetValue(name, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string name) { return GetAxis(name); }
     }
 
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
     // Reads src/Resources, copied beside the game's assembly: .txt files are TextAssets, images blank Texture2Ds.
@@ -168,7 +155,6 @@ namespace UnityEngine
             if (Array.IndexOf(images, ext) >= 0) return new Texture2D(4, 4) { name = name };
             return null;
         }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type type)
         {
             string dir = Path.Combine(Folder, Path.GetDirectoryName(path) ?? "");
@@ -180,7 +166,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object[] LoadAll(string path, Type type)
         {
             string dir = Path.Combine(Folder, path);

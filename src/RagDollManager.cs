@@ -5,7 +5,7 @@
  * through the static Instance, turns on the crash colliders and starts a two-frame wait that ends
  * in ActivateRagdoll. ActivateRagdoll runs once per life: it tells every scene object to Kill,
  * turns off IK and animation, hands the player's velocity to the limbs and the bike, then hinges
- * the front end to the bike.
+ * the front end to the bike, and starts enumAutoReset, which restarts the level.
  */
 using UnityEngine;
 using System.Collections;

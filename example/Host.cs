@@ -140,13 +140,16 @@ public static class Host
         }
     }
 
+    // A text on one line: its line breaks show as \n.
+    static string Text(string text, Color color) { return "text \"" + text.Replace("\n", "\\n") + "\" " + color; }
+
     static string Shows(Component c)
     {
         switch (c)
         {
             case GUITexture t when t.enabled: return "texture " + (t.texture ? t.texture.name : "none") + " " + t.color;
-            case GUIText t when t.enabled: return "text \"" + t.text + "\" " + t.color;
-            case UnityEngine.UI.Text t when t.enabled: return "text \"" + t.text + "\" " + t.color;
+            case GUIText t when t.enabled: return Text(t.text, t.color);
+            case UnityEngine.UI.Text t when t.enabled: return Text(t.text, t.color);
             case UnityEngine.UI.RawImage i when i.enabled: return "image " + (i.texture ? i.texture.name : "none") + " " + i.color;
             case UnityEngine.UI.Image i when i.enabled: return "image " + i.color;
             case AudioSource a when a.enabled && a.isPlaying && !a.mute:

@@ -6,12 +6,10 @@ using Xunit;
 
 public class ExtraTests
 {
-    static string[] Screens(string output) { return output.Split("screen: ").Skip(1).ToArray(); }
-
     [Fact]
     public void TouchInputsTrackHitsHoldsSlidesAndTheBox()
     {
-        var s = Screens(Play.Run("touchInput", "wait 2\nhold Revised 3\nscreen\nrelease\nscreen\ntap Canvas\nscreen\n"
+        var s = Play.Screens(Play.Run("touchInput", "wait 2\nhold Revised 3\nscreen\nrelease\nscreen\ntap Canvas\nscreen\n"
             + "press SlidePad\nwait 2\ndrag 120 0 6\nscreen\nrelease\npress Stick\nwait 2\ndrag -50 30 5\nrelease\n"
             + "touch 768,512\nscreen\ntouch 600,600\nscreen\n"));
         Assert.Contains("RevisedState: text \"hit False held True at (144, 512)", s[0]);
@@ -28,7 +26,7 @@ public class ExtraTests
     [Fact]
     public void FirstFingerLiftingShiftsTheNextButtonsTouchIndex()
     {
-        var s = Screens(Play.Run("touchInput", "wait 1\ntouch 336,320\ntouch 336,320 624,320\nscreen\n"
+        var s = Play.Screens(Play.Run("touchInput", "wait 1\ntouch 336,320\ntouch 336,320 624,320\nscreen\n"
             + "touch - 624,320\ntouch 624,320\nscreen\ntouch\nscreen\n"));
         Assert.Contains("MultiState: text \"ids 0 1 held True True", s[0]);
         Assert.Contains("MultiState: text \"ids -1 0 held False True", s[1]);
@@ -42,9 +40,9 @@ public class ExtraTests
         string data = Play.NewData();
         string output = Play.Run("components", "wait 2\nkey A\nwait 1\nkey H\nwait 1\nscreen\nunkey A\nkey B\nwait 1\nscreen\n"
             + "touch 35,605\nrelease\ntouch 35,555\nrelease\n", data);
-        var s = Screens(output);
-        Assert.Contains("Title: text \"Super long \ntrick \"", s[0]);
-        Assert.Contains("TitleShadow: text \"Super long \ntrick \"", s[0]);
+        var s = Play.Screens(output);
+        Assert.Contains("Title: text \"Super long \\ntrick \"", s[0]);
+        Assert.Contains("TitleShadow: text \"Super long \\ntrick \"", s[0]);
         Assert.Equal(12, Host.Find("TitleShadow").GetComponent<UnityEngine.UI.Text>().fontSize);
         Assert.Contains("DataPath: text \"" + data + "\" RGBA(1.000, 0.500, 0.000, 1.000)", s[0]);
         Assert.Contains("DataPathShadow: text \"" + data + "\"", s[0]);
@@ -61,7 +59,7 @@ public class ExtraTests
     [Fact]
     public void TouchKitDrivesTheCarAndFiresRocketsTheWayThePlayerFaces()
     {
-        var s = Screens(Play.Run("touchKit", "wait 2\ntouch 250,160\nwait 30\nscreen\ntouch\n"
+        var s = Play.Screens(Play.Run("touchKit", "wait 2\ntouch 250,160\nwait 30\nscreen\ntouch\n"
             + "touch 768,160\ntouch 768,260\nwait 60\nscreen\ntouch 768,260 192,160\ntouch 768,260 250,160\nwait 60\nscreen\n"
             + "touch 700,160\ntouch\ntap shootButton\nwait 5\nscreen\nwait 60\nscreen\naxis Vertical 1\nwait 30\nscreen\n"));
         Assert.Contains("car at (0.00, 0.00, 0.00) heading 0", s[0]);
@@ -77,7 +75,7 @@ public class ExtraTests
     [Fact]
     public void PosterMenuZoomsIntoAPosterAndStartsThePathPicked()
     {
-        var s = Screens(Play.Run("posterMenu", "wait 5\ntap PosterDown\nwait 60\ntap PosterSelect\nwait 120\nscreen\n"
+        var s = Play.Screens(Play.Run("posterMenu", "wait 5\ntap PosterDown\nwait 60\ntap PosterSelect\nwait 120\nscreen\n"
             + "tap Path3\ntap Play\nwait 2\nscreen\nwait 60\n"));
         Assert.Contains("MediumPoster: texture", s[0]);
         Assert.DoesNotContain("EasyPoster", s[0]);
@@ -91,7 +89,7 @@ public class ExtraTests
     [Fact]
     public void PosterMenuStopsAtTheFirstPosterAndBackRestoresTheMenu()
     {
-        var s = Screens(Play.Run("posterMenu", "wait 5\ntap PosterUp\nwait 60\ntap PosterSelect\nwait 120\ntap Back\nwait 120\nscreen\n"
+        var s = Play.Screens(Play.Run("posterMenu", "wait 5\ntap PosterUp\nwait 60\ntap PosterSelect\nwait 120\ntap Back\nwait 120\nscreen\n"
             + "tap PosterSelect\nwait 120\nscreen\n"));
         Assert.Contains("EasyPoster: texture", s[0]);
         Assert.Contains("HardPoster: texture", s[0]);

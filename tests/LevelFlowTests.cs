@@ -8,12 +8,6 @@ public class LevelFlowTests
 {
     // Intro, title page, level browser's centre button (level 1), play.
 
-    // What each `screen` step printed, in order, the scene's name first.
-    static string[] Screens(string output)
-    {
-        return output.Split("screen: ").Skip(1).Select(s => string.Join("\n", s.Split('\n').TakeWhile((l, i) => i == 0 || l.StartsWith("  ")))).ToArray();
-    }
-
     // A save where these challenges (level * 15 + slot) are complete, as if played before.
     static string Seeded(params int[] done)
     {
@@ -32,7 +26,7 @@ public class LevelFlowTests
         string output = Play.Run("intro", Play.ToLevel1 + "trigger FinishLine Bike\nwait 60\nscreen\ntap NextLevelButton\nwait 10\nscreen\nwait 60\nscreen\n"
             + "trigger FinishLine Bike\nwait 60\nscreen\ntap PrevLevelButton\nwait 60\nscreen\n"
             + "tap PauseButton\nwait 20\ntap MainMenuButton\nwait 60\nscreen\n", Seeded(0, 1, 2, 3));
-        var s = Screens(output);
+        var s = Play.Screens(output);
         Assert.StartsWith("level1", s[0]);
         Assert.Contains("NextLevelButton: texture", s[0]);
         Assert.DoesNotContain("PrevLevelButton", s[0]);
@@ -51,9 +45,9 @@ public class LevelFlowTests
     [Fact]
     public void Job5_ScenesStartedWithoutTheManagersGoToTheIntro()
     {
-        Assert.StartsWith("intro", Screens(Play.Run("level2", "wait 3\nscreen\n"))[0]);
-        Assert.StartsWith("intro", Screens(Play.Run("boot", "wait 3\nscreen\n"))[0]);
-        var s = Screens(Play.Run("splash", "wait 110\nscreen\nwait 15\nscreen\n"));
+        Assert.StartsWith("intro", Play.Screens(Play.Run("level2", "wait 3\nscreen\n"))[0]);
+        Assert.StartsWith("intro", Play.Screens(Play.Run("boot", "wait 3\nscreen\n"))[0]);
+        var s = Play.Screens(Play.Run("splash", "wait 110\nscreen\nwait 15\nscreen\n"));
         Assert.StartsWith("splash", s[0]);
         Assert.StartsWith("intro", s[1]);
     }
@@ -66,7 +60,7 @@ public class LevelFlowTests
         string output = Play.Run("intro", Play.ToLevel1 + "hold PedalButton 60\nrelease\nwait 10\npress TrickStick\ndrag -100 0 5\nwait 3\n"
             + "lift FrontWheel\nlift BackWheel\nwait 45\nground FrontWheel\nground BackWheel\nrelease\nwait 30\nscreen\n"
             + "trigger FinishLine Bike\nwait 60\nscreen\nwait 300\nscreen\n", data);
-        var s = Screens(output);
+        var s = Play.Screens(output);
         Assert.Contains("LandedText: text \"Trick Landed!\"", s[0]);
         Assert.Contains("FinishTitle: text \"Level complete!\"", s[1]);
         Assert.DoesNotContain("UnlockText: text \"New challenges unlocked!\" RGBA(1.000, 1.000, 1.000, 0.000)", s[1]);
@@ -89,7 +83,7 @@ public class LevelFlowTests
         string output = Play.Run("intro", Play.ToLevel1 + "tap PauseButton\nwait 20\nscreen\ntap ReloadButton\nwait 5\nscreen\n"
             + "tap ResumeButton\nwait 20\nscreen\ntap HelpButton\nwait 5\nscreen\ntap HelpRight\nwait 15\ntap HelpRight\nwait 15\ntap HelpRight\nwait 15\nscreen\n"
             + "tap HelpLeft\nwait 15\nscreen\ntap HelpClose\nwait 5\nscreen\ntap RestartButton\nwait 5\nscreen\n");
-        var s = Screens(output);
+        var s = Play.Screens(output);
         Assert.Contains("PauseBackground", s[0]);
         Assert.Contains("Challenge1: text \"Barspin\"", s[0]);
         Assert.DoesNotContain("PedalButton", s[0]);
@@ -115,7 +109,7 @@ public class LevelFlowTests
         string output = Play.Run("intro", Play.ToLevel1 + "tap PauseButton\nwait 20\ntap ResumeButton\nwait 20\n"
             + "trigger FinishLine Bike\nwait 20\ntrigger FinishLine Bike\nwait 40\nscreen\n"
             + "tap MediumButton\nwait 5\nscreen\ntap ReplayButton\nwait 5\nscreen\n");
-        var s = Screens(output);
+        var s = Play.Screens(output);
         Assert.Contains("Challenge5: text \"Complete Level\"", s[0]);
         Assert.Contains("filler: image", s[0]);
         Assert.DoesNotContain("NextLevelButton", s[0]); // level 2 needs 3 completes

@@ -11,18 +11,10 @@ public class MenuTests
     // From the intro to the title page (the splash takes 3 s, the challenge panel behind the cover 3 s more).
     const string ToTitle = "wait 400\n";
 
-    static T Live<T>() where T : Component
-    {
-        return EngineHost.Objects().Select(o => o.GetComponent<T>()).First(c => c != null);
-    }
-
-    // What each `screen` step printed, the scene's name first.
-    static string[] Screens(string shown) { return shown.Split("screen: ").Skip(1).ToArray(); }
-
     [Fact]
     public void IntroFadesTheLogoInAndOpensTheMenuWithTheManagersKept()
     {
-        var s = Screens(Play.Run("intro", "wait 30\nscreen\nwait 200\nscreen\nwait 170\nscreen\n"));
+        var s = Play.Screens(Play.Run("intro", "wait 30\nscreen\nwait 200\nscreen\nwait 170\nscreen\n"));
         Assert.Empty(EngineHost.Errors);
         Assert.StartsWith("intro", s[0]);
         Assert.Contains("LogoFade: texture LogoFade RGBA(0.000, 0.000, 0.000, 0.667)", s[0]);
@@ -44,7 +36,7 @@ public class MenuTests
     {
         foreach (var scene in new[] { "mainMenu", "loadingScreen" })
         {
-            var s = Screens(Play.Run(scene, "wait 1\nscreen\n" + ToTitle + "screen\n"));
+            var s = Play.Screens(Play.Run(scene, "wait 1\nscreen\n" + ToTitle + "screen\n"));
             Assert.StartsWith("intro", s[0]);
             Assert.Contains("Enter: texture", s[1]);
         }
@@ -66,11 +58,11 @@ public class MenuTests
         var completes = new bool[45];
         for (int i = 0; i < 15; i++) completes[i] = true;
         ES2.Save(completes, file + "?tag=completes");
-        var s = Screens(Play.Run("intro", ToTitle + "screen\ntap Enter\nwait 30\nscreen\ntap Right\nwait 30\ntap Select\nwait 5\nscreen\n" +
+        var s = Play.Screens(Play.Run("intro", ToTitle + "screen\ntap Enter\nwait 30\nscreen\ntap Right\nwait 30\ntap Select\nwait 5\nscreen\n" +
             "tap Left\nwait 20\ntap LevelBack\nwait 5\ntap Options\nwait 5\ntap Trash\nwait 5\n", data));
         Assert.Empty(EngineHost.Errors);
         Assert.Contains("Completion: 14 / 27", s[0]);
-        Assert.Equal(14f / 42f, Live<CompletionBarManager>().transform.localScale.x, 3);
+        Assert.Equal(14f / 42f, Play.Live<CompletionBarManager>().transform.localScale.x, 3);
         Assert.Contains("Stamp: texture", s[1]);
         Assert.DoesNotContain("More Challenge", s[1]);
         Assert.Contains("ChallengeLevelName: text \"Skate Park\"", s[2]);
@@ -85,7 +77,7 @@ public class MenuTests
         string shown = Play.Run("intro", ToTitle + "tap Enter\nwait 5\nscreen\ntap LevelBack\nwait 5\nscreen\ntap Options\nwait 5\nscreen\n" +
             "tap OptionsBack\nwait 5\nkey A\nwait 60\nscreen\ntap Website\ntap Quit\nwait 5\nscreen\n");
         Assert.Empty(EngineHost.Errors);
-        var s = Screens(shown);
+        var s = Play.Screens(shown);
         Assert.Equal(4, s.Length);
         Assert.Contains("BrowserTitle: text \"Select a level\"", s[0]);
         Assert.Contains("Enter: texture", s[1]);
@@ -104,7 +96,7 @@ public class MenuTests
     [Fact]
     public void BrowserSlidesBetweenLevelsAndShowsAnUnlockedLevelsChallenges()
     {
-        var s = Screens(Play.Run("intro", ToTitle + "tap Enter\nwait 30\nscreen\ntap Right\nwait 30\ntap Select\nwait 5\nscreen\n" +
+        var s = Play.Screens(Play.Run("intro", ToTitle + "tap Enter\nwait 30\nscreen\ntap Right\nwait 30\ntap Select\nwait 5\nscreen\n" +
             "tap Left\nwait 30\ntap Select\nwait 5\nscreen\ntap HardButton\nwait 5\nscreen\n"));
         Assert.Empty(EngineHost.Errors);
         Assert.Contains("LevelName: text \"Dirt Yard\"", s[0]);
@@ -120,7 +112,7 @@ public class MenuTests
         Assert.Contains("Challenge11: text \"locked\"", s[3]);
         Assert.Contains("HardLabel: text \"Hard\" RGBA(1.000, 1.000, 1.000, 1.000)", s[3]);
         Assert.DoesNotContain("Challenge1: ", s[3]);
-        var fx = Live<MenuFX>().GetComponent<AudioSource>();
+        var fx = Play.Live<MenuFX>().GetComponent<AudioSource>();
         Assert.Equal(4, fx.oneShotCount);
         Assert.Equal("slide", fx.lastOneShot.name);
     }
@@ -139,7 +131,7 @@ public class MenuTests
         Assert.Equal(3, Application.loadedLevel);
         Assert.Equal(0f, widths[0]);
         Assert.Contains(widths, w => w > 0f && w < 1f);
-        var music = Live<MusicPlayer>().GetComponent<AudioSource>();
+        var music = Play.Live<MusicPlayer>().GetComponent<AudioSource>();
         Assert.Equal("levelTrack1", music.clip.name);
         Assert.Equal(0.35f, music.volume);
     }
@@ -149,7 +141,7 @@ public class MenuTests
     {
         string data = Play.NewData();
         const string ToOptions = ToTitle + "tap Options\nwait 5\n";
-        var s = Screens(Play.Run("intro", ToOptions + "screen\ntap Music\nwait 10\ntap Effects\nwait 30\ntap Quality\nwait 10\nscreen\n", data));
+        var s = Play.Screens(Play.Run("intro", ToOptions + "screen\ntap Music\nwait 10\ntap Effects\nwait 30\ntap Quality\nwait 10\nscreen\n", data));
         Assert.Empty(EngineHost.Errors);
         Assert.Contains("MusicPlayer: sound menuTrack volume 0.50", s[0]);
         Assert.Contains("QualityText: text \"Quality : 1\"", s[0]);
@@ -158,14 +150,14 @@ public class MenuTests
         Assert.Contains("EffectsOff: texture", s[1]);
         Assert.Contains("QualityText: text \"Quality : 2\"", s[1]);
         Assert.DoesNotContain("MusicPlayer: sound", s[1]);
-        Assert.True(Live<MenuFX>().GetComponent<AudioSource>().mute);
+        Assert.True(Play.Live<MenuFX>().GetComponent<AudioSource>().mute);
         Assert.Equal(0, QualitySettings.GetQualityLevel());
 
-        s = Screens(Play.Run("intro", ToOptions + "screen\n", data));
+        s = Play.Screens(Play.Run("intro", ToOptions + "screen\n", data));
         Assert.Contains("MusicOff: texture", s[0]);
         Assert.Contains("EffectsOff: texture", s[0]);
         Assert.Contains("QualityText: text \"Quality : 2\"", s[0]);
-        Assert.True(Live<MusicPlayer>().GetComponent<AudioSource>().mute);
-        Assert.True(Live<MenuFX>().GetComponent<AudioSource>().mute);
+        Assert.True(Play.Live<MusicPlayer>().GetComponent<AudioSource>().mute);
+        Assert.True(Play.Live<MenuFX>().GetComponent<AudioSource>().mute);
     }
 }

@@ -12,11 +12,6 @@ public class PainterTests
     // tumbler then shows the pop menu (the painter opens in the showcase).
     const string ToPainter = "wait 480\ntap Paint\nwait 60\ntap Tumbler\nwait 60\n";
 
-    static T Live<T>() where T : Component
-    {
-        return EngineHost.Objects().Select(o => o.GetComponent<T>()).First(c => c != null);
-    }
-
     static T Private<T>(object o, string field)
     {
         return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -46,7 +41,7 @@ public class PainterTests
         string file = Path.Combine(data, "colorData.txt");
         Near(ES2.Load<Color>(file + "?tag=Fork"), fork);
         Assert.Equal(0.75f, ES2.Load<float>(file + "?tag=swatch1H"), 2);
-        var mover = Live<CameraMover>();
+        var mover = Play.Live<CameraMover>();
         Assert.Equal("Fork", mover.target.name);
         Assert.Equal(100f, Private<float>(mover, "offsetRotY"), 0);
         Assert.True(mover.currentDistance < 3f, "spreading two fingers zooms in: " + mover.currentDistance);
@@ -60,7 +55,7 @@ public class PainterTests
 
         // In a level, ColorLoader gives the bike's materials the colours kept.
         Play.Run("level1", "", data);
-        Near(Live<ColorLoader>().materials.First(m => m.name == "Fork").color, fork);
+        Near(Play.Live<ColorLoader>().materials.First(m => m.name == "Fork").color, fork);
     }
 
     [Fact]
@@ -69,9 +64,9 @@ public class PainterTests
         string data = Play.NewData();
         Play.Run("intro", ToPainter + "press HueBar\ndrag 96 0\nrelease\nwait 40\ntap Tumbler\nwait 30\ntouch 480,122\ndrag -96 0\nrelease\nwait 5\n", data);
         Assert.Empty(EngineHost.Errors);
-        Assert.True(Live<PopMenuControls>().IsShowCasing());
-        Assert.Equal(ES2.Load<Color>(Path.Combine(data, "colorData.txt") + "?tag=Frame"), Live<ColorMixer>().materials[0].color);
-        Assert.Equal(0.75f, Live<ColorMixer>().colorBar.GetPercent(), 2);
+        Assert.True(Play.Live<PopMenuControls>().IsShowCasing());
+        Assert.Equal(ES2.Load<Color>(Path.Combine(data, "colorData.txt") + "?tag=Frame"), Play.Live<ColorMixer>().materials[0].color);
+        Assert.Equal(0.75f, Play.Live<ColorMixer>().colorBar.GetPercent(), 2);
     }
 
     [Fact]
@@ -94,7 +89,7 @@ public class PainterTests
             string closed = shown.Substring(shown.LastIndexOf("screen:"));
             Assert.DoesNotContain("NotInstalled", closed);
             Assert.DoesNotContain("Xout", closed);
-            Assert.False(Live<PopMenuControls>().IsShowCasing());
+            Assert.False(Play.Live<PopMenuControls>().IsShowCasing());
 
             Directory.CreateDirectory(game);
             Assert.Contains("NotCompatible: text \"Not compatible\"", Play.Run("intro", script, data));

@@ -1,6 +1,7 @@
 // Runs the game as the host does: a scene started by name, a touch script, and what it printed.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -27,5 +28,17 @@ public static class Play
         try { Host.Run(new StringReader(script), Scenes.Index(scene)); }
         finally { Console.SetOut(console); }
         return output.ToString();
+    }
+
+    // What each `screen` step printed, in order, the scene's name first.
+    public static string[] Screens(string output)
+    {
+        return output.Split("screen: ").Skip(1).Select(s => string.Join("\n", s.Split('\n').TakeWhile((l, i) => i == 0 || l.StartsWith("  ")))).ToArray();
+    }
+
+    // The first live component of a type in the running scene.
+    public static T Live<T>() where T : Component
+    {
+        return EngineHost.Objects().Select(o => o.GetComponent<T>()).First(c => c != null);
     }
 }

@@ -153,7 +153,7 @@ public static class Host
             case UnityEngine.UI.RawImage i when i.enabled: return "image " + (i.texture ? i.texture.name : "none") + " " + i.color;
             case UnityEngine.UI.Image i when i.enabled: return "image " + i.color;
             case AudioSource a when a.enabled && a.isPlaying && !a.mute:
-                return "sound " + (a.clip ? a.clip.name : a.lastOneShot ? a.lastOneShot.name : "none") + " volume " + a.volume.ToString("0.00", CultureInfo.InvariantCulture) + " pitch " + a.pitch.ToString("0.00", CultureInfo.InvariantCulture);
+                return "sound " + (a.oneShotPlaying ? a.lastOneShot.name : a.clip ? a.clip.name : "none") + " volume " + a.volume.ToString("0.00", CultureInfo.InvariantCulture) + " pitch " + a.pitch.ToString("0.00", CultureInfo.InvariantCulture);
             default: return null;
         }
     }

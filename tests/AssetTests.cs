@@ -1,5 +1,4 @@
 // Jobs 17 and 20: the save types and the asset pieces that other code calls.
-using AmplifyColor;
 using RootMotion.FinalIK;
 using UnityEngine;
 using Xunit;
@@ -46,14 +45,5 @@ public class AssetTests
         rotation.weight = 0.5f;
         rotation.UpdateConstraint();
         Assert.Equal(45f, Quaternion.Angle(Quaternion.identity, t.rotation), 2);
-    }
-
-    [Fact]
-    public void VolumeEffectFieldFlagsCopiesAFieldAndBlends()
-    {
-        var copied = new VolumeEffectFieldFlags(new VolumeEffectField { fieldName = "exposure", fieldType = "System.Single" });
-        Assert.Equal(("exposure", "System.Single", true), (copied.fieldName, copied.fieldType, copied.blendFlag));
-        var reflected = new VolumeEffectFieldFlags(typeof(VolumeEffectField).GetField("fieldName"));
-        Assert.Equal(("fieldName", "System.String", false), (reflected.fieldName, reflected.fieldType, reflected.blendFlag));
     }
 }

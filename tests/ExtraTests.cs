@@ -1,4 +1,4 @@
-// The extra scenes: the touch inputs the game's scenes do not use (job 14), the small components (18), the touch
+// The extra scenes: the touch inputs the game's scenes do not use (job 14), the small components (18) with the asset pieces (20), the touch
 // kit demo (19) and the poster menu (job 4).
 using System.Linq;
 using UnityEngine;
@@ -52,6 +52,10 @@ public class ExtraTests
         Assert.Contains("ScrollState: text \"scroll group (0.30, -0.05, 0.00)", s[1]);
         Assert.Contains("RoadState: text \"enabled GSDRoadSystem node HideInHierarchy HideInHierarchy rigidbody removed", s[0]);
         Assert.Contains("LevelInfoState: text \"level 2", s[0]);
+        var pulled = Host.Find("Pulled").transform;   // job 20: the asset pieces
+        Assert.True(pulled.position.x > 1f && pulled.position.x < 4f && pulled.eulerAngles.y > 20f && pulled.eulerAngles.y < 90f);
+        Assert.Contains("FlagsState: text \"exposure System.Single blend True, fieldName System.String blend False", s[0]);
+        Assert.Contains("ClipState: text \"clip ring samples 22050 frequency 44100", s[0]);
         Assert.Contains("Clicked the button with an image\nClicked the button with text\n", output);
         Assert.Empty(EngineHost.Errors);
     }

@@ -87,10 +87,15 @@ public class MenuTests
         Assert.True(Camera.main.transform.position.x > 1f, "key A flies the camera to the level view");
         Assert.Contains("OpenURL https://example.com/bmx", shown);
         Assert.Contains("Application.Quit", shown);
-        // The expired beta's cover closes the game too.
-        shown = Play.Run("intro", ToTitle + "tap Close\nwait 5\nscreen\n");
+        // A held button shows its pressed texture; the expired beta's cover closes the game on a release over
+        // its button of a press begun there, not when the press slides off and another ends on it.
+        shown = Play.Run("intro", ToTitle + "press Enter\nwait 1\nscreen\ndrag 400 0 5\nrelease\nwait 2\nscreen\n" +
+            "press Close\ndrag 150 0 5\nrelease\ntouch 880,384\ntouch 730,384\nrelease\nwait 5\nscreen\ntap Close\nwait 5\nscreen\n");
+        s = Play.Screens(shown);
+        Assert.Contains("Enter: texture EnterDown RGBA(1.000, 1.000, 1.000, 0.800)", s[0]);
+        Assert.Contains("Enter: texture Enter RGBA(0.500, 0.500, 0.500, 0.500)", s[1]);
+        Assert.Equal(3, s.Length);
         Assert.Contains("Application.Quit", shown);
-        Assert.DoesNotContain("screen:", shown);
     }
 
     [Fact]

@@ -83,6 +83,33 @@ public class RiderTests
     }
 
     [Fact]
+    public void InAMannyOrNoseyTiltingBackLiftsTheNoseAndTiltingForwardLowersIt()
+    {
+        foreach (var c in new[] { ("-0.5", "BackWheel"), ("0.5", "FrontWheel") })
+            foreach (var tilt in new[] { "-0.5", "0.5" })
+            {
+                float landed = 0f;
+                Run(Pedal + Hop + Lift + "accel " + c.Item1 + " 0 0\nwait 15\nground " + c.Item2 + "\nwait 2\n# landed\naccel " + tilt + " 0 0\nwait 20\n# tilted\n", at =>
+                {
+                    float nose = Rider.transform.forward.y;
+                    if (at == "landed") landed = nose;
+                    else Assert.True(tilt == "-0.5" ? nose > landed + 0.05f : nose < landed - 0.05f);
+                });
+            }
+    }
+
+    [Fact]
+    public void HoldingThePedalAloneLetsGoOfAStuckStickOnceUntilASecondFingerTouches()
+    {
+        // The stick's press slides onto its shield, so only a lift of every finger would clear the stick button.
+        // The pedal pressed again fires no more until a second finger has touched.
+        string o = Run("touch 211,192\ntouch 300,192\ntouch 300,192 864,77\ntouch - 864,77\nwait 5\n# pedal\nrelease\nwait 2\n" +
+            "touch 864,77\nwait 5\ntouch 864,77 500,500\ntouch 864,77\nwait 5\n", at =>
+            Assert.False(Get<TouchButtonLogic>("TrickStick").IsHeld() || MobileJoyStick.Instance.IsHeld()));
+        Assert.Equal(2, o.Split("SET FIX HOP").Length - 1);
+    }
+
+    [Fact]
     public void PegsAndTiresOnARailGiveTheGrindsWithTheirSoundAndGrindManagerSwapsLayers()
     {
         var cases = new[] { ("lift FrontWheel\nground FrontPegs", "0", "Smith", "BackPegGrind"), ("ground BackPegs", "0", "Feeble", "FrontPegGrind"),
@@ -134,10 +161,10 @@ public class RiderTests
     [Fact]
     public void AHitOnTheBodyRagdollsTheRiderLoosensTheBikeAndRestartsTheLevel()
     {
-        Run("hold PedalButton 30\nrelease\ntrigger Body Head\nwait 10\n# alive\ntrigger BroadPhase Ground\n# near\n" +
-            "trigger BroadPhase Ground exit\n# clear\ntrigger BroadPhase Ground\ntrigger Body Ground\nwait 5\n# crashed\ncollide Body Ground\n# thud\nwait 200\n# reset\n", at =>
+        Run("hold PedalButton 30\nrelease\ntrigger Body Ground\nwait 10\n# alive\ntrigger BroadPhase Ground\n# near\n" +
+            "trigger BroadPhase Ground exit\ntrigger Body Ground\nwait 10\n# clear\ntrigger BroadPhase Ground\ntrigger Body Ground\nwait 5\n# crashed\ncollide Body Ground\n# thud\nwait 200\n# reset\n", at =>
         {
-            if (at == "alive") Assert.False(RagDollManager.Instance.IsDead());   // a limb touching the body: no bail
+            if (at == "alive" || at == "clear") Assert.False(RagDollManager.Instance.IsDead());   // the body's colliders are off outside the broad phase
             if (at == "near" || at == "clear") Assert.Equal(at == "near", Get<BoxCollider>("Head").enabled);
             if (at == "crashed")
             {
@@ -176,6 +203,22 @@ public class RiderTests
             }
             Assert.Equal(Host.Find("Rider").transform.position.y - 0.33f, Host.Find("Shadow").transform.position.y, 3);
         });
+    }
+
+    [Fact]
+    public void TheCameraHoldsItsHeightOverAShortHopAndFollowsALongOne()
+    {
+        foreach (var c in new[] { ("5", 0.7f), ("40", 1f) })
+        {
+            float height = 0f;
+            Run(Pedal + "press TrickStick\nwait " + c.Item1 + "\nrelease\nwait 2\n" + Lift + "wait 4\n# up\nwait 20\n# top\n", at =>
+            {
+                float y = Host.Find("CameraRig").transform.position.y;
+                if (at == "up") height = y;
+                else Assert.Equal(c.Item2 < 0.87f, Mathf.Abs(y - height) < 0.01f);   // shadowCamFollow's MaxNofollowHeightTime
+                Assert.Equal(c.Item2, Get<flightPath_New>("Rider").GetImpactTime(), 1);
+            });
+        }
     }
 
     [Fact]

@@ -2,6 +2,8 @@
 // components, the touch kit demo and the poster menu. A Readout shows what no script of the scene shows.
 using System;
 using System.Linq;
+using AmplifyColor;
+using RootMotion.FinalIK;
 using TouchControlsKit;
 using UnityEngine;
 using UnityEngine.UI;
@@ -123,6 +125,24 @@ public static partial class Scenes
                 + node.transform.hideFlags + " rigidbody " + (body.GetComponent<Rigidbody>() ? "kept" : "removed");
         });
         Shows("LevelInfoState", () => "level " + LevelInfo.Instance.GetLevelID());
+
+        // Job 20: two constraints pull an object by their weights each frame; the colour volume's flags from a
+        // field and from reflection; a clip saved through Easy Save under a tag and loaded back.
+        var pulled = Obj("Pulled").transform;
+        var pullTo = new ConstraintPosition(pulled) { position = new Vector3(4f, 0f, 0f), weight = 0.1f };
+        var turnTo = new ConstraintRotation(pulled) { rotation = Quaternion.Euler(0f, 90f, 0f), weight = 0.1f };
+        Shows("ConstraintState", () =>
+        {
+            pullTo.UpdateConstraint(); turnTo.UpdateConstraint();
+            return "pulled to " + pulled.position.ToString("0.00") + " turned " + pulled.eulerAngles.y.ToString("0");
+        });
+        var flags = new[] { new VolumeEffectFieldFlags(new VolumeEffectField { fieldName = "exposure", fieldType = "System.Single" }),
+            new VolumeEffectFieldFlags(typeof(VolumeEffectField).GetField("fieldName")) };
+        Shows("FlagsState", () => string.Join(", ", flags.Select(f => f.fieldName + " " + f.fieldType + " blend " + f.blendFlag)));
+        ES2Init.Init();
+        ES2.Save(Clip("ring", 0.5f), "components.txt?tag=ring");
+        var loaded = ES2.Load<AudioClip>("components.txt?tag=ring");
+        Shows("ClipState", () => "clip " + loaded.name + " samples " + loaded.samples + " frequency " + loaded.frequency);
     }
 }
 

@@ -149,7 +149,7 @@ public static partial class Scenes
         physics.spinAcc = -2400f; physics.spinMaxVel = -720f; physics.spinImpulseValue = -360f;
         physics.spinHelpSpeed = -400f; physics.SpinSnapMargin = 20f; physics.flipSpeed = 90f;
         physics.mannyStartAngle = physics.noseyStartAngle = 5f;
-        physics.mannyMinTorque = physics.noseyMinTorque = physics.iceMinTorque = physics.toothMinTorque = 0.5f;
+        physics.mannyMinTorque = physics.noseyMinTorque = physics.iceMinTorque = physics.toothMinTorque = -5f;
         physics.mannyMaxTorque = physics.noseyMaxTorque = physics.iceMaxTorque = physics.toothMaxTorque = 5f;
         physics.mannySetDownTorque = physics.noseySetDownTorque = 5f;
         physics.idleFadeSpeed = 0.2f; physics.snapRegSpeed = 1f; physics.preloadIdleSpeed = 1f;

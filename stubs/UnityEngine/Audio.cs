@@ -52,10 +52,11 @@ namespace UnityEngine
         public bool loop;
         public bool mute;
 
-        // The host's record of the last PlayOneShot: clip, volume scale, how many so far.
+        // The host's record of the last PlayOneShot: clip, volume scale, how many so far, whether one still sounds.
         public AudioClip lastOneShot;
         public float lastOneShotVolume;
         public int oneShotCount;
+        public bool oneShotPlaying { get { return oneShotEnd > Time.time; } }
 
         void Advance()
         {

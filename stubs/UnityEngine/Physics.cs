@@ -65,11 +65,13 @@ namespace UnityEngine
             return Raycast(start, d, out hitInfo, d.magnitude, layerMask);
         }
 
-        // Host: OnTriggerEnter/OnTriggerExit(Collider other) to both sides, each getting the other's collider.
+        // Host: OnTriggerEnter/OnTriggerExit(Collider other) to both sides, each getting the other's collider;
+        // nothing where either side's collider is disabled.
         public static void FireTrigger(GameObject a, GameObject b, bool enter)
         {
             string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
             Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+            if (Disabled(ca) || Disabled(cb)) return;
             Send(a, message, cb);
             Send(b, message, ca);
         }
@@ -77,9 +79,15 @@ namespace UnityEngine
         // Host: OnCollisionEnter/Stay/Exit(Collision) to both sides; phase is "Enter", "Stay" or "Exit".
         public static void FireCollision(GameObject a, GameObject b, string phase)
         {
+            if (Disabled(a.GetComponent<Collider>()) || Disabled(b.GetComponent<Collider>())) return;
             string message = "OnCollision" + phase;
             Send(a, message, MakeCollision(a, b));
             Send(b, message, MakeCollision(b, a));
+        }
+
+        static bool Disabled(Collider c)
+        {
+            return c != null && !c.enabled;
         }
 
         static Collision MakeCollision(GameObject self, GameObject other)

@@ -39,7 +39,7 @@ public class CamOssilate : MonoBehaviour {
 			
 		WavePos = currentTime * impactSpeed ;
 		while (WavePos <= 3.14f) {
-			myTrasform.localPosition = new Vector3(myTrasform.localPosition.x,impactAmplitude *-Mathf.Sin(WavePos),myTrasform.localPosition.z);
+			myTrasform.localPosition = new Vector3(myTrasform.localPosition.x,EndPos.y + impactAmplitude *-Mathf.Sin(WavePos),myTrasform.localPosition.z);
 						currentTime += Time.deltaTime;
 			WavePos = currentTime * impactSpeed ;
 			yield return new WaitForEndOfFrame();

@@ -161,6 +161,7 @@ public class CameraMover : MonoBehaviour {
 
 	public void SetShowCase(bool on)
 	{
+		isShowCasing = on;
 		if(on)
 		{
 			// The current target is remembered so that turning showcase off goes back to it.

@@ -223,7 +223,9 @@ public class ColorMixer : MonoBehaviour {
 		float mx = Mathf.Max(r, g, b);
 		float mn = Mathf.Min(r, g, b);
 		
-		if(mx == r ){
+		if(mx == mn){
+			return 0;
+		} else if(mx == r ){
 			hue = (g - b) / (mx - mn);
 		} else if (mx == g){
 			hue = 2 + (b - r) / (mx - mn);
@@ -236,7 +238,7 @@ public class ColorMixer : MonoBehaviour {
 		if (hue > 0){
 			return Mathf.Floor (hue); 
 		} else {
-			return Mathf.Floor (360 - hue); 
+			return Mathf.Floor (360 + hue); 
 		}
 	}
 	// Calculates RGB by Hue Lightness and Saturazion

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-[RequireComponent (typeof(GUITexture))]
+[RequireComponent (typeof(GUIText))]
 public class FadeInFadeOutColor : MonoBehaviour {
 
 	GUIText text;

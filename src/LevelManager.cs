@@ -235,7 +235,7 @@ public class LevelManager : MonoBehaviour {
 		for (int i =0; i<linesFromText.Length; i++) {
 			Debug.LogError(linesFromText[i]);
 		}
-		int levelStrDataLineLen = numberOfLevels + (numberOfLevels * challengesPerLevel) + 3; // 3 brackets
+		int levelStrDataLineLen = numberOfLevels * (challengesPerLevel + 2);
 		
 		
 		print ("numberOfLevels : " + numberOfLevels);
@@ -254,7 +254,7 @@ public class LevelManager : MonoBehaviour {
 		Debug.LogError ("NUMBER OF LEVELS " + numberOfLevels);
 
 
-		for (int lineIndex = 0; assignIndex < levelStrDataLineLen; lineIndex++) {
+		for (int lineIndex = 0; lineIndex < dataLineCount && assignIndex < levelStrDataLineLen; lineIndex++) {
 			
 			lineText = linesFromText[lineIndex];
 			
@@ -393,6 +393,9 @@ public class LevelManager : MonoBehaviour {
 		print ("FINISH!");
 
 		for (int i = 0; i<challengesPerLevel; i++) {
+			if (instanceCompletes[i] && !levelsAndChallenges[runningLevelID-LevelStartOffset,i].isComplete) {
+				totalCompletes++;
+			}
 			activeCompletes[i]=instanceCompletes[i];
 		    levelsAndChallenges[runningLevelID-LevelStartOffset,i].isComplete = activeCompletes[i];
 
@@ -427,9 +430,6 @@ public class LevelManager : MonoBehaviour {
 
 	}
 	public void SetComplete(int ChallengeNumber){
-		if (instanceCompletes [ChallengeNumber] == false) {
-						totalCompletes++; 
-				}
 		instanceCompletes [ChallengeNumber] = true;
 
 	}
@@ -492,7 +492,7 @@ public class LevelManager : MonoBehaviour {
 	}
 	public void LoadLevel(int difficulty,int levelID){
 
-		Application.LoadLevel(difficulty*levelID);
+		Application.LoadLevel(LevelStartOffset + levelID);
 	}
 
 	public string GetTrickChallenge(int Level, int ChallengeNumber){

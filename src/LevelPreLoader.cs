@@ -49,7 +49,7 @@ public class LevelPreLoader : MonoBehaviour {
 		
 		Application.LoadLevel ("loadingScreen");
 		
-		StopCoroutine (enumPreLoad ());
+		StopAllCoroutines ();
 		StartCoroutine (enumPreLoad ());
 		
 	}

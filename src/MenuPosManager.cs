@@ -34,10 +34,12 @@ public static MenuPosManager Instance;
 	 if(index<0)
 	 {
 	  Debug.LogError("double FUCK");
+	  return;
 	 }
 	if(index >= menuTranforms.Length)
 	 {
 	  Debug.LogError("FUCK");
+	  return;
 	 }
 		if(!isFlying)
 		{
@@ -53,9 +55,9 @@ public static MenuPosManager Instance;
 	   isFlying = true;
 	
 	// Each pass closes a fraction flySpeed*deltaTime of the remaining gap, so movement slows near
-	// the target. The loop stops once either the distance or the summed angle difference falls to
-	// 0.5 or below.
-	while((to.position - from.position).magnitude > 0.5f && (to.eulerAngles - from.eulerAngles).magnitude > 0.5f)
+	// the target. The loop stops once both the distance and the summed angle difference have
+	// fallen to 0.5 or below.
+	while((to.position - from.position).magnitude > 0.5f || (to.eulerAngles - from.eulerAngles).magnitude > 0.5f)
 	{
 	
 	 from.eulerAngles = lerpAngles(from.eulerAngles, to.eulerAngles, flySpeed);

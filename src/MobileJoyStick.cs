@@ -121,10 +121,11 @@ eEvent lastEvent;
 		}
 		else
 		{
-			// With the shield released the hold ends and the stick reads zero, so no trick is
-			// picked this frame.
+			// With the shield released the hold ends, the stick is up and reads zero, so no trick
+			// is picked this frame.
 			stickPos = Vector2.zero;
 			isHeld = false;
+			currentState = eState.eUp;
 		}
 	}
 	else
@@ -164,7 +165,7 @@ eEvent lastEvent;
 				{
 					// With 8 tricks, i = 0 covers 22.5 to 67.5 degrees and gives ID 8, while i = 6
 					// gives ID 2.
-					currentTrickID = (i - 8) * -1;
+					currentTrickID = (i - numberOfTricks) * -1;
 					break;
 				}
 			}
@@ -264,6 +265,7 @@ IEnumerator enumHitHold()
 		initTouchPos = Vector3.zero;
 		lastHoldPos = Vector3.zero;
 		this.StickMover.pixelInset = startPos;
+		stickPos = Vector2.zero;
 		currentTrickID = -1;
 		
 		buttonLog.SetHeld(false);

@@ -188,11 +188,11 @@ public class Motion : MonoBehaviour {
 			//Check to see what state the wheels is in... remember, which state has been put first has a higher priority! Very important
 			if (frontPegGrounded && backGrounded)
 			{
-				nextState = eState.eSmith;
+				nextState = eState.eFeeble;
 			}
 			else if (frontGrounded && backPegGrounded)
 			{
-				nextState = eState.eFeeble;
+				nextState = eState.eSmith;
 			}
 			else if ( frontPegGrounded && backPegGrounded )
 			{

@@ -57,12 +57,12 @@ public class MusicPlayer : MonoBehaviour {
 			if(currentLvl == 2) 
 			{
 				// Track 0 carries on uninterrupted if the menu is reloaded while it plays.
+				source.volume = MenuVolume;
 				if(currentTrack != 0) 
 				{
 					currentTrack = 0;
 					source.clip = tracks[currentTrack];
 					source.Play();
-					source.volume = MenuVolume;
 				}
 
 
@@ -99,7 +99,7 @@ public class MusicPlayer : MonoBehaviour {
 
 	void PlayRandomSong()
 	{
-		currentTrack = Random.Range(0, numOfTracks - 1);
+		currentTrack = Random.Range(0, numOfTracks);
 		source.clip = tracks[currentTrack];
 		source.Play();
 	}

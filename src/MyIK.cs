@@ -220,6 +220,7 @@ public class MyIK : MonoBehaviour {
 		{
 			landing = true;
 			StopAllCoroutines();
+			impacting = false;
 			StartCoroutine(enumLand());
 		}
 	}
@@ -307,7 +308,7 @@ public class MyIK : MonoBehaviour {
 			T += Time.deltaTime * Speed;
 			yield return new WaitForEndOfFrame();
 		}
-		IK.GetIKSolver().SetIKPositionWeight(1);
+		IK.solver.bodyEffector.positionWeight = 1;
 	}
 	
 	

@@ -125,11 +125,11 @@ public class MySlider : MonoBehaviour
         float deltaPer =( delta.y/(delta.x+0.0001f));
         // deltaPer is the slope of the last delta, and the 0.0001 keeps a zero delta.x from
         // dividing by zero. A horizontal slider counts as sliding when the slope's size is under
-        // 0.7, e.g. delta (10,3) gives 0.3. A vertical one counts when it is over 0.9, e.g. (1,5)
-        // gives about 5. Only the end of a hold in Update clears isSliding.
+        // 0.7, e.g. delta (10,3) gives 0.3, during a hold. A vertical one counts when it is over
+        // 0.9, e.g. (1,5) gives about 5. Only the end of a hold in Update clears isSliding.
         if (isHorizontal)
         {
-            if (Mathf.Abs(deltaPer) < 0.7f)
+            if (isHolding && Mathf.Abs(deltaPer) < 0.7f)
             {
                 isSliding = true;
             }

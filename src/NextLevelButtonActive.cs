@@ -10,7 +10,7 @@ public class NextLevelButtonActive : MonoBehaviour {
 	public GameObject PRevLevelObj;
 
 	// Use this for initialization
-	void Start () 
+	void Awake () 
 	{
 		nextLevelObj.SetActive(false);
 		PRevLevelObj.SetActive(false);

@@ -77,11 +77,10 @@ public class Ossiclate : MonoBehaviour
         while (this.gameObject.activeInHierarchy)
         {
             // Each frame moves averageSpeed * deltaTime of the remaining way home, and the loop
-            // stops once the current and start positions are the same distance from the world
-            // origin, within 0.001.
+            // stops once the object is within 0.001 of its start position.
             transform.position = Vector3.Lerp(transform.position, originalPos, averageSpeed * Time.deltaTime);
 
-            if (Mathf.Abs( originalPos.magnitude - transform.position.magnitude) <= 0.001f)
+            if ((originalPos - transform.position).magnitude <= 0.001f)
             {
                 break;
             }
@@ -101,7 +100,7 @@ public class Ossiclate : MonoBehaviour
     {
         run = false;
 
-        if (gameObject.activeSelf)
+        if (gameObject.activeInHierarchy)
         {
             StartCoroutine(returnHome());
         }
@@ -109,6 +108,7 @@ public class Ossiclate : MonoBehaviour
 
     public void OSCRun()
     {
+        StopAllCoroutines();
         run = true;
     }
     #endregion

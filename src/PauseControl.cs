@@ -136,7 +136,6 @@ public class PauseControl : MonoBehaviour {
 	}
 	IEnumerator enumRestart()
 	{
-        Application.LoadLevel(Application.loadedLevel);
         if(!isFinishedLevel)
         {
             LoadLevelEffect.Instance.FadeOut();
@@ -145,6 +144,7 @@ public class PauseControl : MonoBehaviour {
                 yield return null;
             }
         }
+        Application.LoadLevel(Application.loadedLevel);
 		yield return null;
 	}
 	

@@ -104,9 +104,9 @@ public class PauseDisplay : MonoBehaviour {
         int applicationLevel = SelectedDifficulty.Instance.GetSelectedDifficuilty();
         if (currentDiff != applicationLevel)
         {
-            currentDiff = applicationLevel;
             if (levelMan.HasLoaded() && displayableLevel >= 0)
             {
+                currentDiff = applicationLevel;
               
 
                 levelName.text = LevelManager.Instance.GetLevelName();

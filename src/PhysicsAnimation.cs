@@ -915,7 +915,7 @@ public class PhysicsAnimation : MonoBehaviour
 				isHopping = true;
 				preTrickState = ePreTrickState.eReadyToSnap;
 			}
-			yield return null;
+			yield break;
 		}
 		
 		if(!cancelled)

@@ -52,6 +52,9 @@ public class PopMenuControls : MonoBehaviour {
 		Instance = this;
 
 		bottomAreaActivePos = bottomArea.position;
+		topAreaActivePos = topArea.position;
+		leftAreaActivePos = leftArea.position;
+		rightAreaActivePos = rightArea.position;
 		StartCoroutine (enumHideAllWait ());
 	}
 
@@ -117,7 +120,8 @@ public class PopMenuControls : MonoBehaviour {
 	}
 
 	public void ShowCase (bool on) {
-		HideAll ();
+		if (hiding != on)
+			HideAll ();
 		CameraMover.Instance.SetShowCase (on);
 	}
 	

@@ -17,7 +17,7 @@ public class Slide : MonoBehaviour {
 	
 	public void SetLocked(bool locked)
 	{
-		LockedCover.SetActive(!locked);
+		LockedCover.SetActive(locked);
 		isLocked = locked;
 	}
 	public bool IsLocked()

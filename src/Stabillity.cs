@@ -35,7 +35,7 @@ public class Stabillity : MonoBehaviour
 
     public void Stabalize(float stab, float speed, Vector3 axis)
     {
-        Vector3 curAxis = Vector3.up;
+        Vector3 curAxis = myTransfrom.up;
         // Predicts where up will point after the current spin and then pushes it toward axis. The
         // spin angle grows with stab and shrinks with speed, so speed must be nonzero. The torque
         // is kept only about the local right axis and scales with speed squared.

@@ -1,6 +1,7 @@
 /*
- * Splits a UI Text longer than maxCharacters into two lines and switches it to smallSize. It does
- * this once per enable, in LateUpdate, so it works on text set earlier in that frame.
+ * Splits a UI Text longer than maxCharacters into two lines and switches it to smallSize; a shorter
+ * text keeps the size it started with. It does this once per enable, in LateUpdate, so it works on
+ * text set earlier in that frame.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,6 +40,7 @@ public class TextSizer : MonoBehaviour
         int numLines = 1;
         string firstLine = null;
         string secondLine = null;
+        theText.fontSize = largeSize;
 
         if (theText.text.Length > maxCharacters)
         {

@@ -90,8 +90,8 @@ public class Tubler : MonoBehaviour{
 
 					// Lerps the target delta towards the change in deltas and tumbles the camera
 					targetDelta = Vector2.Lerp (targetDelta, delta, tumbleLerp * dTime);
-					camMover.AddRotationY (delta.x);
-					camMover.AddRotationX (-delta.y);
+					camMover.AddRotationY (targetDelta.x);
+					camMover.AddRotationX (-targetDelta.y);
 				} else {
 					isHolding = false;
 				}

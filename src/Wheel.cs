@@ -171,7 +171,7 @@ public class Wheel : MonoBehaviour
 
             RaycastHit groundHit;               //raycast hit info           
 
-            if (Physics.Raycast(myTransfrom.position, Vector3.down, out groundHit, environment))      //raycast to the ground
+            if (Physics.Raycast(myTransfrom.position, Vector3.down, out groundHit, Mathf.Infinity, environment))      //raycast to the ground
             {
                 contactNormal = groundHit.normal;                                               //set contact normal for the riger
                 // Rail riding is true only when the object below the wheel is on

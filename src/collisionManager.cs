@@ -1,7 +1,8 @@
 /*
  * Tracks which of four tagged colliders on this body (back wheel, front wheel, back peg, front
- * peg) are touching something, with one flag for each. On every physics contact step the flags are
- * cleared and rebuilt from the current contact points, and leaving any collision clears all four.
+ * peg) are touching something, with one flag for each. Each physics step clears the flags and
+ * every collision still touching sets them again from its contact points; leaving any collision
+ * clears all four.
  */
 using UnityEngine;
 
@@ -22,6 +23,17 @@ public class collisionManager : MonoBehaviour {
 	
 	}
 
+    void FixedUpdate()
+    {
+        this.backWheelGrounded = false;
+
+        this.frontWheelGrounded = false;
+
+        this.backPegGrounded = false;
+
+        this.frontPegGrounded = false;
+    }
+
 
 
     void OnCollisionExit(Collision collision)
@@ -39,20 +51,12 @@ public class collisionManager : MonoBehaviour {
 
     }
     /// <summary>
-    /// Runs for each collision that is still touching. Clearing first means a part that stopped
-    /// touching this step reads false. Matching on thisCollider checks this object's own collider,
-    /// not the other body's.
+    /// Runs for each collision that is still touching. FixedUpdate has cleared the flags, so a part
+    /// that stopped touching this step reads false. Matching on thisCollider checks this object's
+    /// own collider, not the other body's.
     /// </summary>
     void OnCollisionStay(Collision collision)
     {
-        this.backWheelGrounded = false;
-
-        this.frontWheelGrounded = false;
-
-        this.backPegGrounded = false;
-
-        this.frontPegGrounded = false;
-
         foreach (ContactPoint contact in collision.contacts)
         {
             Debug.DrawRay(contact.point, contact.normal, Color.white);

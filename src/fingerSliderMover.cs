@@ -56,7 +56,7 @@ public class fingerSliderMover : MonoBehaviour {
 
                 Vector2 touchPos = buttonLog.GetHoldPos(); //Get current touch position
 
-                if (currentEvent == eEvent.eEnter) //If first framre of button press
+                if (currentEvent == eEvent.eEnter || lastState != currentState) //If first framre of button press
                 {
                     print("stick hit");
                     initTouchPos = touchPos; //Store touch position

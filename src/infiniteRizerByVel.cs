@@ -59,6 +59,7 @@ public class infiniteRizerByVel : MonoBehaviour
 
         currentEvent = eEvent.stoped;
         lastEvent = currentEvent;
+        nextEvent = currentEvent;
         
 
         //The starting state is idle
@@ -112,11 +113,11 @@ public class infiniteRizerByVel : MonoBehaviour
             else if (currentState == State.eExit)
             {
 
+                mySource.pitch = MinP; //Set pitch, before the fade holds it
+
                 fadeVol(fadeSpeed, minVol);
                 SetNextState(State.eEnter);
                 SetNextEvent(eEvent.stoped);
-
-                mySource.pitch = MinP; //Set pitch
             }
 
         }

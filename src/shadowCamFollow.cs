@@ -121,8 +121,8 @@ public class shadowCamFollow : MonoBehaviour {
 				
 			}
 			else if(motion.GetTimeManny() >changeOffsetTimer){
+				currentState=eState.eManny;
 				if(currentEvent == eEvent.eEnter){
-					currentState=eState.eManny;
 				}
 				currentOffset = LerpOffset(currentOffset,mannyOffset,mannyFollowSpeed);
 

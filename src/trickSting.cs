@@ -351,7 +351,7 @@ public class trickSting : MonoBehaviour {
 	IEnumerator enumEndCombo(){
 		float currentTime = Time.time;
 		
-		while (Time.time - currentTime > 0.3f) {
+		while (Time.time - currentTime < 0.3f) {
 			
 			if (!motion.IsGrounded())
 				break;
@@ -367,7 +367,7 @@ public class trickSting : MonoBehaviour {
 
 			lastLandedTrick = fullTrick;
 			lastSpin = null;
-			lastLandedTrick.Trim ();
+			lastLandedTrick = lastLandedTrick.Trim ();
 			print ("CHECK TRICK: " + lastLandedTrick);
 			if (LevelManager.Instance.CheckLandedTrick (lastLandedTrick)) {
 				print ("TRICK LANDED");

@@ -10,13 +10,13 @@ public class ExtraTests
     public void TouchInputsTrackHitsHoldsSlidesAndTheBox()
     {
         var s = Play.Screens(Play.Run("touchInput", "wait 2\nhold Revised 3\nscreen\nrelease\nscreen\ntap Canvas\nscreen\n"
-            + "press SlidePad\nwait 2\ndrag 120 0 6\nscreen\nrelease\npress Stick\nwait 2\ndrag -50 30 5\nrelease\n"
+            + "press SlidePad\nwait 2\ndrag 120 0 6\nscreen\nrelease\npress Stick\nwait 2\ndrag -50 30 5\nrelease\ntap Stick\n"
             + "touch 768,512\nscreen\ntouch 600,600\nscreen\n"));
         Assert.Contains("RevisedState: text \"hit False held True at (144, 512)", s[0]);
         Assert.Contains("held False at (0, 1) released True at (144, 512)", s[1]);
         Assert.Contains("CanvasState: text \"hit True held False at (0, 0) released True at (380, 512)", s[2]);
         Assert.Contains("SlideState: text \"sliding True delta (20, 0, 0) knob x 0.10", s[3]);
-        Assert.Contains("StickState: text \"inset (-50, 30)", s[4]);
+        Assert.Contains("StickState: text \"inset (-50, 30)", s[4]); // a tap after the drag leaves the stick where it was
         Assert.Contains("BoxState: text \"touch in box True", s[4]);
         Assert.Contains("BoxState: text \"touch in box False", s[5]);
         Assert.Empty(EngineHost.Errors);

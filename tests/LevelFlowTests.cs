@@ -82,7 +82,7 @@ public class LevelFlowTests
     {
         string output = Play.Run("intro", Play.ToLevel1 + "tap PauseButton\nwait 20\nscreen\ntap ReloadButton\nwait 5\nscreen\n"
             + "tap ResumeButton\nwait 20\nscreen\ntap HelpButton\nwait 5\nscreen\ntap HelpRight\nwait 15\ntap HelpRight\nwait 15\ntap HelpRight\nwait 15\nscreen\n"
-            + "tap HelpLeft\nwait 15\nscreen\ntap HelpClose\nwait 5\nscreen\ntap RestartButton\nwait 5\nscreen\n");
+            + "tap HelpLeft\nwait 15\nscreen\ntap HelpClose\nwait 5\nscreen\ntap RestartButton\nwait 40\nscreen\n");
         var s = Play.Screens(output);
         Assert.Contains("PauseBackground", s[0]);
         Assert.Contains("Challenge1: text \"Barspin\"", s[0]);

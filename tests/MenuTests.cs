@@ -75,7 +75,7 @@ public class MenuTests
     public void TitlePageButtonsSwitchPagesFlyTheCameraOpenTheSiteAndQuit()
     {
         string shown = Play.Run("intro", ToTitle + "tap Enter\nwait 5\nscreen\ntap LevelBack\nwait 5\nscreen\ntap Options\nwait 5\nscreen\n" +
-            "tap OptionsBack\nwait 5\nkey A\nwait 60\nscreen\ntap Website\ntap Quit\nwait 5\nscreen\n");
+            "tap OptionsBack\nwait 5\nkey A\nwait 120\nscreen\ntap Website\ntap Quit\nwait 5\nscreen\n");
         Assert.Empty(EngineHost.Errors);
         var s = Play.Screens(shown);
         Assert.Equal(4, s.Length);
@@ -84,7 +84,8 @@ public class MenuTests
         Assert.Contains("Trash: texture", s[2]);
         Assert.DoesNotContain("Enter:", s[2]);
         Assert.Contains("Enter: texture", s[3]);
-        Assert.True(Camera.main.transform.position.x > 1f, "key A flies the camera to the level view");
+        var view = Host.Find("LevelView").transform;   // key A flies the camera all the way to the level view
+        Assert.True((Camera.main.transform.position - view.position).magnitude < 0.2f && Quaternion.Angle(Camera.main.transform.rotation, view.rotation) < 1f);
         Assert.Contains("OpenURL https://example.com/bmx", shown);
         Assert.Contains("Application.Quit", shown);
         // A held button shows its pressed texture; the expired beta's cover closes the game on a release over

@@ -26,11 +26,13 @@ public class PainterTests
     public void PaintsAPartKeepsItAndTheLevelsBikeWearsIt()
     {
         string data = Play.NewData();
+        float yaw = 0f;
         string shown = Play.Run("intro", ToPainter +
             "tap PartRight\nwait 30\npress HueBar\ndrag 96 0\nrelease\npress LightnessBar\ndrag 96 0\nrelease\nwait 2\nscreen\n" +
             "tap Paint\nwait 10\nscreen\nwait 60\ntap SaveSwatch\nwait 10\nscreen\nwait 60\ntap Swatch4\nwait 5\nscreen\n" +
-            "press Tumbler\ndrag 200 0 30\nrelease\ntouch 380,350 580,350\ntouch 380,350 580,350\n" +
-            "touch 360,350 600,350\ntouch 340,350 620,350\ntouch 320,350 640,350\ntouch 300,350 660,350\nrelease\nwait 5\n", data);
+            "# turn\npress Tumbler\ndrag 200 0 30\nrelease\ntouch 380,350 580,350\ntouch 380,350 580,350\n" +
+            "touch 360,350 600,350\ntouch 340,350 620,350\ntouch 320,350 640,350\ntouch 300,350 660,350\nrelease\nwait 5\n", data,
+            at => yaw = Private<float>(Play.Live<CameraMover>(), "offsetRotY"));
         Assert.Empty(EngineHost.Errors);
         var fork = ColorMixer.HSVToRGB(0.75f, 0.5f, 0.75f);
         Assert.Contains("PartName: text \"Fork\"", shown);
@@ -43,7 +45,7 @@ public class PainterTests
         Assert.Equal(0.75f, ES2.Load<float>(file + "?tag=swatch1H"), 2);
         var mover = Play.Live<CameraMover>();
         Assert.Equal("Fork", mover.target.name);
-        Assert.Equal(100f, Private<float>(mover, "offsetRotY"), 0);
+        Assert.Equal(83.4f, Private<float>(mover, "offsetRotY") - yaw, 1);   // the finger's 100 degrees, smoothed
         Assert.True(mover.currentDistance < 3f, "spreading two fingers zooms in: " + mover.currentDistance);
 
         // Opened again, the painter shows what was kept; the back button goes to the title page.
@@ -56,6 +58,20 @@ public class PainterTests
         // In a level, ColorLoader gives the bike's materials the colours kept.
         Play.Run("level1", "", data);
         Near(Play.Live<ColorLoader>().materials.First(m => m.name == "Fork").color, fork);
+    }
+
+    [Fact]
+    public void ThePainterOpensOnTheSpinningShowcaseUntilTheMenuShows()
+    {
+        var yaw = new System.Collections.Generic.List<float>();
+        Play.Run("intro", "wait 480\ntap Paint\nwait 60\n# showcase\nwait 30\n# showcase\ntap Tumbler\nwait 60\n# menu\nwait 30\n# menu\n", null, at =>
+        {
+            var mover = Play.Live<CameraMover>();
+            Assert.Equal(at == "showcase", mover.isShowCasing);
+            yaw.Add(Private<float>(mover, "offsetRotY"));
+        });
+        Assert.Equal(10f, yaw[1] - yaw[0], 1);   // 20 degrees a second
+        Assert.Equal(yaw[2], yaw[3]);
     }
 
     [Fact]

@@ -19,13 +19,26 @@ public static class Play
         return dir;
     }
 
-    public static string Run(string scene, string script, string data = null)
+    // A script that calls the probe at each comment "# name".
+    public class ProbedScript : StringReader
+    {
+        readonly Action<string> probe;
+        public ProbedScript(string script, Action<string> probe) : base(script) { this.probe = probe; }
+        public override string ReadLine()
+        {
+            string line = base.ReadLine();
+            if (line != null && line.StartsWith("#")) probe?.Invoke(line.Substring(1).Trim());
+            return line;
+        }
+    }
+
+    public static string Run(string scene, string script, string data = null, Action<string> probe = null)
     {
         Application.persistentDataPath = data ?? NewData();
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
-        try { Host.Run(new StringReader(script), Scenes.Index(scene)); }
+        try { Host.Run(new ProbedScript(script, probe), Scenes.Index(scene)); }
         finally { Console.SetOut(console); }
         return output.ToString();
     }

@@ -7,32 +7,14 @@ using Xunit;
 
 public class RiderTests
 {
-    // A script that calls the probe at each comment "# name".
-    class ProbedScript : StringReader
-    {
-        readonly Action<string> probe;
-        public ProbedScript(string script, Action<string> probe) : base(script) { this.probe = probe; }
-        public override string ReadLine()
-        {
-            string line = base.ReadLine();
-            if (line != null && line.StartsWith("#")) probe?.Invoke(line.Substring(1).Trim());
-            return line;
-        }
-    }
-
     // From the intro through the main menu (enter, centre button, play) into level 1, then the script.
 
     static string Run(string script, Action<string> probe = null)
     {
-        Application.persistentDataPath = Play.NewData();
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
-        try { Host.Run(new ProbedScript(Play.ToLevel1 + script, probe), Scenes.Index("intro")); }
-        finally { Console.SetOut(console); }
+        string output = Play.Run("intro", Play.ToLevel1 + script, null, probe);
         Assert.Equal("level1", Application.loadedLevelName);
         Assert.Empty(EngineHost.Errors);
-        return output.ToString();
+        return output;
     }
 
     const string Pedal = "hold PedalButton 60\nrelease\nwait 10\n", Hop = "press TrickStick\nwait 40\nrelease\nwait 2\n";
@@ -112,7 +94,7 @@ public class RiderTests
     [Fact]
     public void PegsAndTiresOnARailGiveTheGrindsWithTheirSoundAndGrindManagerSwapsLayers()
     {
-        var cases = new[] { ("lift FrontWheel\nground FrontPegs", "0", "Smith", "BackPegGrind"), ("ground BackPegs", "0", "Feeble", "FrontPegGrind"),
+        var cases = new[] { ("lift FrontWheel\nground FrontPegs", "0", "Feeble", "FrontPegGrind"), ("ground BackPegs", "0", "Smith", "BackPegGrind"),
             (Lift + "ground FrontPegs\nground BackPegs", "0", "Pegs", "FrontPegGrind"), (Lift + "ground BackPegs", "0.3", "Ice", "BackPegGrind"),
             (Lift + "ground FrontPegs", "0.3", "Tooth", "FrontPegGrind") };
         foreach (var c in cases)
@@ -162,7 +144,7 @@ public class RiderTests
     public void AHitOnTheBodyRagdollsTheRiderLoosensTheBikeAndRestartsTheLevel()
     {
         Run("hold PedalButton 30\nrelease\ntrigger Body Ground\nwait 10\n# alive\ntrigger BroadPhase Ground\n# near\n" +
-            "trigger BroadPhase Ground exit\ntrigger Body Ground\nwait 10\n# clear\ntrigger BroadPhase Ground\ntrigger Body Ground\nwait 5\n# crashed\ncollide Body Ground\n# thud\nwait 200\n# reset\n", at =>
+            "trigger BroadPhase Ground exit\ntrigger Body Ground\nwait 10\n# clear\ntrigger BroadPhase Ground\ntrigger Body Ground\nwait 5\n# crashed\ncollide Body Ground\n# thud\nwait 240\n# reset\n", at =>
         {
             if (at == "alive" || at == "clear") Assert.False(RagDollManager.Instance.IsDead());   // the body's colliders are off outside the broad phase
             if (at == "near" || at == "clear") Assert.Equal(at == "near", Get<BoxCollider>("Head").enabled);
@@ -190,7 +172,7 @@ public class RiderTests
     [Fact]
     public void TheCameraFollowsWithTheStatesOffsetAndShakesOnImpacts()
     {
-        Run("wait 60\n# idle\n" + Pedal + "lift FrontWheel\nground FrontPegs\nwait 90\n# grind\nlift FrontPegs\nground FrontWheel\nwait 10\n" + Hop + Lift + "wait 50\n" + Land + "wait 6\n# impact\nkey G\nkey LeftArrow\nwait 5\n# keys\n", at =>
+        Run("wait 60\n# idle\n" + Pedal + "lift FrontWheel\nground FrontPegs\nwait 90\n# grind\nlift FrontPegs\nground FrontWheel\nwait 10\n" + Hop + Lift + "wait 50\n" + Land + "wait 6\n# impact\nkey G\nkey LeftArrow\nwait 5\n# keys\nunkey G\nwait 30\n# settled\n", at =>
         {
             Vector3 offset = Host.Find("CameraRig").transform.position - Host.Find("Rider").transform.position;
             if (at == "idle") Assert.True(Mathf.Abs(offset.x + 6f) < 0.5f && Mathf.Abs(offset.y - 1.5f) < 0.3f);
@@ -198,9 +180,10 @@ public class RiderTests
             if (at == "impact") Assert.True(Host.Find("Gyro").transform.localPosition.y < -0.05f);
             if (at == "keys")
             {
-                Assert.True(Host.Find("Main Camera").transform.localPosition.y < -0.05f);
+                Assert.True(Host.Find("Main Camera").transform.localPosition.y < 0.25f);
                 Assert.Equal(0.5f, Host.Find("SideScrollCam").transform.position.z, 3);
             }
+            if (at == "settled") Assert.True(Mathf.Abs(Host.Find("Main Camera").transform.localPosition.y - 0.3f) < 0.05f);   // the shake ends near where it began
             Assert.Equal(Host.Find("Rider").transform.position.y - 0.33f, Host.Find("Shadow").transform.position.y, 3);
         });
     }
@@ -230,8 +213,8 @@ public class RiderTests
             var rolling = Audio("RollingSurface");
             if (at == "still") Assert.Equal(0f, rolling.volume);
             if (at == "rolling") Assert.True(rolling.isPlaying && rolling.volume > 0.5f && rolling.pitch > 1.2f);
-            if (at == "grind") Assert.True(Audio("BackPegGrind").isPlaying && Audio("BackPegGrind").clip.name == "BackPegGrindHigh");
-            if (at == "rolled") Assert.False(Audio("BackPegGrind").isPlaying);
+            if (at == "grind") Assert.True(Audio("FrontPegGrind").isPlaying && Audio("FrontPegGrind").clip.name == "FrontPegGrindHigh");
+            if (at == "rolled") Assert.False(Audio("FrontPegGrind").isPlaying);
             if (at == "fakie")
             {
                 Assert.Equal("BackWheelSqueak", Audio("BackWheel").lastOneShot.name);

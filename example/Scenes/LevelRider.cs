@@ -165,10 +165,12 @@ public static partial class Scenes
         trick.landedText = Txt("LandedText", null, 0.5f, 0.65f);
         trick.smallFontSize = 18; trick.largeFontSize = 26;
 
-        // The camera rig follows the rider from the side; its gyro dips on impacts and the camera shakes on G.
+        // The camera rig follows the rider from the side; its gyro dips on impacts and the camera, a little above
+        // the gyro, shakes on G.
         var rig = Obj("CameraRig");
         var gyro = Obj("Gyro", rig);
         var cam = Obj("Main Camera", gyro);
+        cam.transform.localPosition = new Vector3(0f, 0.3f, 0f);
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
         var shake = cam.AddComponent<CamOssilate>();
@@ -221,7 +223,7 @@ public static partial class Scenes
         collider.grounded = tire;
         go.AddComponent<AudioSource>();
         var wheel = go.AddComponent<Wheel>();
-        wheel.environment = 1;
+        wheel.environment = 1 | 1 << 9;   // the ground and the rails
         wheel.GrindableLayerNum = 9;
         wheel.wheelHubFriction = 5f;
         wheel.playerBody = parent.GetComponentInParent<Rigidbody>();

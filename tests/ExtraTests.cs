@@ -10,7 +10,7 @@ public class ExtraTests
     public void TouchInputsTrackHitsHoldsSlidesAndTheBox()
     {
         var s = Play.Screens(Play.Run("touchInput", "wait 2\nhold Revised 3\nscreen\nrelease\nscreen\ntap Canvas\nscreen\n"
-            + "press SlidePad\nwait 2\ndrag 120 0 6\nscreen\nrelease\npress Stick\nwait 2\ndrag -50 30 5\nrelease\ntap Stick\n"
+            + "press SlidePad\nwait 2\ndrag 120 0 6\nscreen\nrelease\npress Stick\nwait 2\ndrag -50 30 5\nrelease\nwait 2\ntap Stick\n"
             + "touch 768,512\nscreen\ntouch 600,600\nscreen\n"));
         Assert.Contains("RevisedState: text \"hit False held True at (144, 512)", s[0]);
         Assert.Contains("held False at (0, 1) released True at (144, 512)", s[1]);

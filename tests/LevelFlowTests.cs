@@ -52,13 +52,15 @@ public class LevelFlowTests
         Assert.StartsWith("intro", s[1]);
     }
 
+    const string Barspin = "hold PedalButton 60\nrelease\nwait 10\npress TrickStick\ndrag -100 0 5\nwait 3\n"
+        + "lift FrontWheel\nlift BackWheel\nwait 45\nground FrontWheel\nground BackWheel\nrelease\nwait 30\n";
+
     [Fact]
     public void Job9_ALandedChallengeAndTheFinishCompleteTheLevelSaveAndUnlockMedium()
     {
         // Three easy ones done before; a barspin (the first) is landed, then the line is crossed.
         string data = Seeded(1, 2, 3);
-        string output = Play.Run("intro", Play.ToLevel1 + "hold PedalButton 60\nrelease\nwait 10\npress TrickStick\ndrag -100 0 5\nwait 3\n"
-            + "lift FrontWheel\nlift BackWheel\nwait 45\nground FrontWheel\nground BackWheel\nrelease\nwait 30\nscreen\n"
+        string output = Play.Run("intro", Play.ToLevel1 + Barspin + "screen\n"
             + "trigger FinishLine Bike\nwait 60\nscreen\nwait 300\nscreen\n", data);
         var s = Play.Screens(output);
         Assert.Contains("LandedText: text \"Trick Landed!\"", s[0]);
@@ -74,7 +76,13 @@ public class LevelFlowTests
         var locks = ES2.LoadArray<bool>("data.txt?tag=locks");
         Assert.True(completes.Take(5).All(c => c) && !completes.Skip(5).Take(9).Any(c => c));
         Assert.True(!locks.Skip(5).Take(5).Any(l => l) && locks.Skip(10).Take(4).All(l => l));
+        Assert.Equal(5, LevelManager.Instance.GetTotalCompletes());
         Assert.Empty(EngineHost.Errors);
+
+        // A challenge landed in a level left unfinished counts for nothing, however often it is landed.
+        Play.Run("intro", Play.ToLevel1 + Barspin + "tap RestartButton\nwait 60\n" + Barspin + "tap PauseButton\nwait 20\ntap MainMenuButton\nwait 60\n");
+        Assert.Equal("mainMenu", Application.loadedLevelName);
+        Assert.Equal(0, LevelManager.Instance.GetTotalCompletes());
     }
 
     [Fact]

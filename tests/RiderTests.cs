@@ -92,6 +92,17 @@ public class RiderTests
     }
 
     [Fact]
+    public void AStickDraggedOffItsShieldCentresOnTheNextTouchOfTheShield()
+    {
+        // The first finger slides off the shield (the stick stays held); a second finger on the shield is the new centre.
+        Run("press TrickStick\ndrag 290 0 5\nwait 2\ntouch 501,192 250,250\nwait 3\n# again\n", at =>
+        {
+            Assert.Equal(Vector2.zero, MobileJoyStick.Instance.StickPos());
+            Assert.Equal(-1, MobileJoyStick.Instance.GetCurrentID());
+        });
+    }
+
+    [Fact]
     public void PegsAndTiresOnARailGiveTheGrindsWithTheirSoundAndGrindManagerSwapsLayers()
     {
         var cases = new[] { ("lift FrontWheel\nground FrontPegs", "0", "Feeble", "FrontPegGrind"), ("ground BackPegs", "0", "Smith", "BackPegGrind"),

@@ -1,5 +1,6 @@
 // Jobs 15 and 16: the bike painter (mixing, painting, swatches, camera, pop menu; ColorLoader in a level) and
 // the colour export to the other game.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -63,7 +64,7 @@ public class PainterTests
     [Fact]
     public void ThePainterOpensOnTheSpinningShowcaseUntilTheMenuShows()
     {
-        var yaw = new System.Collections.Generic.List<float>();
+        var yaw = new List<float>();
         Play.Run("intro", "wait 480\ntap Paint\nwait 60\n# showcase\nwait 30\n# showcase\ntap Tumbler\nwait 60\n# menu\nwait 30\n# menu\n", null, at =>
         {
             var mover = Play.Live<CameraMover>();

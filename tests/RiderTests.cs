@@ -1,6 +1,5 @@
 // The rider's jobs in a level: riding (7), tricks (8), crash (11), camera (12) and bike sounds (13).
 using System;
-using System.IO;
 using RootMotion.FinalIK;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 17 and 20: the save types and the asset pieces that other code calls.
+// The save types and the asset pieces that other code calls.
 using RootMotion.FinalIK;
 using UnityEngine;
 using Xunit;

@@ -1,5 +1,5 @@
-// The extra scenes: the touch inputs the game's scenes do not use (job 14), the small components (18) with the asset pieces (20), the touch
-// kit demo (19) and the poster menu (job 4).
+// The extra scenes: the touch inputs the game's scenes do not use, the small components with the asset pieces, the touch
+// kit demo and the poster menu.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -52,7 +52,7 @@ public class ExtraTests
         Assert.Contains("ScrollState: text \"scroll group (0.30, -0.05, 0.00)", s[1]);
         Assert.Contains("RoadState: text \"enabled GSDRoadSystem node HideInHierarchy HideInHierarchy rigidbody removed", s[0]);
         Assert.Contains("LevelInfoState: text \"level 2", s[0]);
-        var pulled = Host.Find("Pulled").transform;   // job 20: the asset pieces
+        var pulled = Host.Find("Pulled").transform;   // the asset pieces: the constraints pull it
         Assert.True(pulled.position.x > 1f && pulled.position.x < 4f && pulled.eulerAngles.y > 20f && pulled.eulerAngles.y < 90f);
         Assert.Contains("FlagsState: text \"exposure System.Single blend True, fieldName System.String blend False", s[0]);
         Assert.Contains("ClipState: text \"clip ring samples 22050 frequency 44100", s[0]);

@@ -1,4 +1,4 @@
-// A level's flow: loading into and between levels (5), challenges (9), pause, help and restart (10),
+// A level's flow: loading into and between levels, challenges, pause, help and restart,
 // each played from the intro through the main menu as a user does.
 using System.Linq;
 using UnityEngine;
@@ -6,8 +6,6 @@ using Xunit;
 
 public class LevelFlowTests
 {
-    // Intro, title page, level browser's centre button (level 1), play.
-
     // A save where these challenges (level * 15 + slot) are complete, as if played before.
     static string Seeded(params int[] done)
     {
@@ -20,7 +18,7 @@ public class LevelFlowTests
     }
 
     [Fact]
-    public void Job5_LevelsLoadThroughTheLoadingScreenAndBetweenEachOther()
+    public void LevelsLoadThroughTheLoadingScreenAndBetweenEachOther()
     {
         // Four challenges done: level 2 (3 needed) is open.
         string output = Play.Run("intro", Play.ToLevel1 + "trigger FinishLine Bike\nwait 60\nscreen\ntap NextLevelButton\nwait 10\nscreen\nwait 60\nscreen\n"
@@ -43,7 +41,7 @@ public class LevelFlowTests
     }
 
     [Fact]
-    public void Job5_ScenesStartedWithoutTheManagersGoToTheIntro()
+    public void ALevelAndTheBootAndSplashScenesGoOnToTheIntro()
     {
         Assert.StartsWith("intro", Play.Screens(Play.Run("level2", "wait 3\nscreen\n"))[0]);
         Assert.StartsWith("intro", Play.Screens(Play.Run("boot", "wait 3\nscreen\n"))[0]);
@@ -56,7 +54,7 @@ public class LevelFlowTests
         + "lift FrontWheel\nlift BackWheel\nwait 45\nground FrontWheel\nground BackWheel\nrelease\nwait 30\n";
 
     [Fact]
-    public void Job9_ALandedChallengeAndTheFinishCompleteTheLevelSaveAndUnlockMedium()
+    public void ALandedChallengeAndTheFinishCompleteTheLevelSaveAndUnlockMedium()
     {
         // Three easy ones done before; a barspin (the first) is landed, then the line is crossed.
         string data = Seeded(1, 2, 3);
@@ -86,7 +84,7 @@ public class LevelFlowTests
     }
 
     [Fact]
-    public void Job10_PauseResumeHelpAndRestart()
+    public void PauseResumeHelpAndRestart()
     {
         string output = Play.Run("intro", Play.ToLevel1 + "tap PauseButton\nwait 20\nscreen\ntap ReloadButton\nwait 5\nscreen\n"
             + "tap ResumeButton\nwait 20\nscreen\ntap HelpButton\nwait 5\nscreen\ntap HelpRight\nwait 15\ntap HelpRight\nwait 15\ntap HelpRight\nwait 15\nscreen\n"
@@ -111,7 +109,7 @@ public class LevelFlowTests
     }
 
     [Fact]
-    public void Job10_AFinishAfterAPauseShowsItsChallengeAndAllowsRestart()
+    public void AFinishAfterAPauseShowsItsChallengeAndAllowsRestart()
     {
         // A pause first: the finish menu still shows the level's challenge filled.
         string output = Play.Run("intro", Play.ToLevel1 + "tap PauseButton\nwait 20\ntap ResumeButton\nwait 20\n"

@@ -1,5 +1,5 @@
-// Jobs 1-4 and 6 (and job 5's loading bar): the intro and its managers, progress and its save, the main
-// menu's pages and buttons, the level browser and the options, all from scene 0.
+// The intro and its managers, progress and its save, the main menu's pages and buttons, the level browser,
+// the options and the loading bar, all from scene 0.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

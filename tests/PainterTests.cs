@@ -1,4 +1,4 @@
-// Jobs 15 and 16: the bike painter (mixing, painting, swatches, camera, pop menu; ColorLoader in a level) and
+// The bike painter (mixing, painting, swatches, camera, pop menu; ColorLoader in a level) and
 // the colour export to the other game.
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// The rider's jobs in a level: riding (7), tricks (8), crash (11), camera (12) and bike sounds (13).
+// The rider in a level: riding, tricks, crash, camera and bike sounds.
 using System;
 using RootMotion.FinalIK;
 using UnityEngine;
@@ -7,7 +7,6 @@ using Xunit;
 public class RiderTests
 {
     // From the intro through the main menu (enter, centre button, play) into level 1, then the script.
-
     static string Run(string script, Action<string> probe = null)
     {
         string output = Play.Run("intro", Play.ToLevel1 + script, null, probe);

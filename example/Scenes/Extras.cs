@@ -30,7 +30,7 @@ public static partial class Scenes
         return "hit " + hit + " held " + held + " at " + hold.ToString("0") + " released " + released + " at " + release.ToString("0");
     }
 
-    // Job 14: each input on its own spot; FingerSlider and filgerSlideX share a pad, the stick drags its own inset.
+    // The touch inputs no scene of the game uses, each on its own spot; FingerSlider and filgerSlideX share a pad, the stick drags its own inset.
     static void TouchInput()
     {
         readouts = 0;
@@ -75,7 +75,7 @@ public static partial class Scenes
 
 public static partial class Scenes
 {
-    // Job 18: the small components, each on an object of its own; keys A and B jump the scroll group, H hides
+    // The small components, each on an object of its own; keys A and B jump the scroll group, H hides
     // the spline node (as the road tool's editor does), GUI buttons at the top left log clicks.
     static void Components()
     {
@@ -126,7 +126,7 @@ public static partial class Scenes
         });
         Shows("LevelInfoState", () => "level " + LevelInfo.Instance.GetLevelID());
 
-        // Job 20: two constraints pull an object by their weights each frame; the colour volume's flags from a
+        // The asset pieces: two constraints pull an object by their weights each frame; the colour volume's flags from a
         // field and from reflection; a clip saved through Easy Save under a tag and loaded back.
         var pulled = Obj("Pulled").transform;
         var pullTo = new ConstraintPosition(pulled) { position = new Vector3(4f, 0f, 0f), weight = 0.1f };
@@ -156,7 +156,7 @@ public static partial class Scenes
         return c;
     }
 
-    // Job 19: the touch kit demo: the steering wheel (left) and joystick (right) drive the car, the joystick also
+    // The touch kit demo: the steering wheel (left) and joystick (right) drive the car, the joystick also
     // turns the 2D player, the shoot button fires a rocket from its gun. The rocket prefab waits under an
     // inactive holder, as an asset outside the scene.
     static void TouchKit()
@@ -186,7 +186,7 @@ public static partial class Scenes
             + " rockets" + string.Concat(Object.FindObjectsOfType<rocketLifetime>().Select(r => " " + r.transform.position.x.ToString("0.0"))));
     }
 
-    // The poster menu of job 4: up and down move between the difficulty posters, a tap on the poster zooms in to
+    // The poster menu: up and down move between the difficulty posters, a tap on the poster zooms in to
     // the level view (paths, play, back), play starts the path picked. Started by name, it first makes what the
     // intro makes (the kept managers) less its logo and splash timer.
     static void PosterMenu()

@@ -36,13 +36,13 @@ public class ChallengeDisplay : MonoBehaviour
 		RectTransform[] children = GetComponentsInChildren<RectTransform> ();
 		completeFillers = new GameObject[15];
 		
-		int y = 0;
+		int fillerCount = 0;
 		for (int i = 0; i < children.Length; i++)
 		{
 			if (children [i].name == "filler")
 			{
-				completeFillers[y] = children[i].gameObject;
-				y++;
+				completeFillers[fillerCount] = children[i].gameObject;
+				fillerCount++;
 			}
 		}	
 		

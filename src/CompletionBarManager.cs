@@ -15,8 +15,7 @@ public class CompletionBarManager : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		Vector3 newScale = new Vector3 (completion, myTransform.localScale.y, myTransform.localScale.z);
-		myTransform.localScale = newScale;
+		myTransform.localScale = new Vector3 (completion, myTransform.localScale.y, myTransform.localScale.z);
 	}
 	
 	public void SetCompletion (float comp)

@@ -14,8 +14,7 @@ public class EasySaveTest : MonoBehaviour {
 	{
 		guitext = GetComponent<GUIText>();
 
-		string s = Application.persistentDataPath;
-		guitext.text = s;
+		guitext.text = Application.persistentDataPath;
 
 		guitext.color = frameTest.color;
 

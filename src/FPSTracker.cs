@@ -18,7 +18,7 @@ public class FPSTracker : MonoBehaviour
 
     void Update() 
     {
-        float fps = (float)(1.0f / Time.deltaTime);         //easy fps tracker
+        float fps = 1.0f / Time.deltaTime;         //easy fps tracker
         text.text = fps.ToString("F2");
     }
 

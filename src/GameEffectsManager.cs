@@ -98,8 +98,8 @@ public class GameEffectsManager : MonoBehaviour
 	
 	void SetAudioSorucesMute ()
 	{
-		int e = audioSources != null ? audioSources.Length : 0;
-		for (int i = 0; i < e; i ++)
+		int count = audioSources != null ? audioSources.Length : 0;
+		for (int i = 0; i < count; i ++)
 		{
 			if (audioSources [i].tag == "MenuFX")
 			{

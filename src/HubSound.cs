@@ -218,11 +218,9 @@ public class HubSound : MonoBehaviour
 	
 	float GetNewPtich (float minSpeed, float maxSpeed, float minPitch, float maxPitch)
 	{
-		float p;
 		float v = (loopSpeed - minSpeed) / (maxSpeed - minSpeed);
 		Mathf.Clamp01(v);
-		p = Mathf.Lerp (minPitch, maxPitch, v);
-		return p;
+		return Mathf.Lerp (minPitch, maxPitch, v);
 	}
 	
 	public void Kill ()

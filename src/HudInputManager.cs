@@ -17,15 +17,15 @@ public class HudInputManager : MonoBehaviour
 	public GameObject feebleButton;
 	public GameObject smithButton;
 
-	TouchButtonLogic smithButtons;
-	TouchButtonLogic feebleButtons;
+	TouchButtonLogic smithButtonLogic;
+	TouchButtonLogic feebleButtonLogic;
 	
 	// Use this for initialization
 	void Start () 
 	{
 		Instance = this;
-		smithButtons = smithButton.GetComponentInChildren<TouchButtonLogic> ();
-		feebleButtons = feebleButton.GetComponentInChildren<TouchButtonLogic> ();
+		smithButtonLogic = smithButton.GetComponentInChildren<TouchButtonLogic> ();
+		feebleButtonLogic = feebleButton.GetComponentInChildren<TouchButtonLogic> ();
 	}
 	// Update is called once per frame
 	void Update () 
@@ -75,10 +75,10 @@ public class HudInputManager : MonoBehaviour
 	}
 	public bool SmithButtonHold ()
 	{
-		return smithButtons.IsHeld ();
+		return smithButtonLogic.IsHeld ();
 	}
 	public bool FeebleButtonHold ()
 	{
-		return feebleButtons.IsHeld ();
+		return feebleButtonLogic.IsHeld ();
 	}
 }

@@ -18,7 +18,7 @@ public class LoadLevelEffect : MonoBehaviour {
 	public float fadeSpeedOut;
 	GUITexture fadeScreen;
 	bool hasFadded;
-	bool Error;
+	bool hasResetFade;
 	Color orignialColor;
 	// Use this for initialization
 	void Start () {
@@ -32,16 +32,16 @@ public class LoadLevelEffect : MonoBehaviour {
 
 	void OnLevelWasLoaded() {
 		StopAllCoroutines();
-		Error = false;
+		hasResetFade = false;
 	}
 	
 	//AUTO CORRECT LOAD ERROR HACK
 	void Update(){
 		//check  if level loaded against lag
-		if(!Error && Time.timeSinceLevelLoad > 0.4f){
+		if(!hasResetFade && Time.timeSinceLevelLoad > 0.4f){
 			// Set first so the alpha reset happens once per scene; OnLevelWasLoaded clears it
 			// again.
-			Error = true;
+			hasResetFade = true;
 			Color temp = fadeScreen.color;
 		        temp.a = 0f;
 			fadeScreen.color = temp;

@@ -217,9 +217,9 @@ eEvent lastEvent;
 	return stickPos;
 	}
 	
-	public void SetHeld(bool a)
+	public void SetHeld(bool held)
 	{
-	buttonLog.SetHeld(a);
+	buttonLog.SetHeld(held);
 	}
 	
 	void SetAngle()

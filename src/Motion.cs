@@ -542,7 +542,7 @@ public class Motion : MonoBehaviour {
 	void LateUpdate (){
 	}
 
-	//Updates the States themselves , used for adding state ColorSchemeIndexChanger
+	//Updates the States themselves , used for adding state tricks
 	private void UpdateState(){
 		if(lastState != currentState)
 		{
@@ -572,7 +572,6 @@ public class Motion : MonoBehaviour {
 		timeFeeble 		= 0.0f;
 		timeIce 		= 0.0f;
 		timeTooth 		= 0.0f;
-		timeDoublePegs  = 0.0f;
 		timeDoublePegs  = 0.0f;
 		timeFakie 		= 0.0f;
 		timeGrounded 	= 0.0f;

@@ -79,11 +79,11 @@ public class MusicPlayer : MonoBehaviour {
 	{
 		// The index is the scene minus the level offset, e.g. scene 5 with offset 3 reads
 		// trackLevelIDS[2].
-		int levelID = trackLevelIDS[Application.loadedLevel - LevelManager.Instance.GEtLevelOffset()]; 
+		int trackID = trackLevelIDS[Application.loadedLevel - LevelManager.Instance.GEtLevelOffset()]; 
 
-		if(currentLvl != lastLevel && levelID != currentTrack) 
+		if(currentLvl != lastLevel && trackID != currentTrack) 
 		{
-			currentTrack = levelID;
+			currentTrack = trackID;
 			source.clip = tracks[currentTrack];
 			source.Play();
 		}

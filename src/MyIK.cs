@@ -113,7 +113,7 @@ public class MyIK : MonoBehaviour {
 
 			backAngle = Mathf.Max(360.0f - maxForwardLeanAngle, backAngle);
 			
-			//If bike is at 360 degrees, we lean 0%. If the bike is at maxBackwardLeanAngle, we lean 100%
+			//If bike is at 360 degrees, we lean 0%. If the bike is at maxForwardLeanAngle, we lean 100%
 			LerpTime = (360.0f-backAngle)/(maxForwardLeanAngle);
 			
 			//Lerp to between the spineForwardPos and spineStartPos at speed spineLerpSpeed
@@ -126,7 +126,7 @@ public class MyIK : MonoBehaviour {
 			//Clamp value to maxBackwardLearAngle so we lean backward up to a certain angle.
 			backAngle = Mathf.Min(maxBackWardLeanAngle, backAngle);
 			
-			//If bike is at 0 degrees, we lean 0%. If the bike is at maxForwardLeanAngle, we lean 100%
+			//If bike is at 0 degrees, we lean 0%. If the bike is at maxBackWardLeanAngle, we lean 100%
 			LerpTime = (backAngle)/(maxBackWardLeanAngle);
 			
 			//Lerp to between the spineBackPos and spineStartPos at speed spineLerpSpeed	
@@ -268,10 +268,8 @@ public class MyIK : MonoBehaviour {
 
 	public void TurnIKBackOff(){
 		IK.solver.bodyEffector.positionWeight = 0;
-		IK.solver.bodyEffector.positionWeight = 0;
 	}
 	public void TurnIKBackOn(){
-		IK.solver.bodyEffector.positionWeight = 1;
 		IK.solver.bodyEffector.positionWeight = 1;
 	}
 	
@@ -303,7 +301,6 @@ public class MyIK : MonoBehaviour {
 		float T = 0;
 		while(T <= 1)
 		{
-			IK.solver.bodyEffector.positionWeight = T;
 			IK.solver.bodyEffector.positionWeight = T;
 			T += Time.deltaTime * Speed;
 			yield return new WaitForEndOfFrame();

@@ -96,7 +96,6 @@ public class MySlider : MonoBehaviour
                 lastPos = Vector2.zero;
                 holdPos = Vector2.zero;
                 enterHit = false;
-                isHolding = false;
                 delta = Vector2.zero;
             }
         }

@@ -101,12 +101,12 @@ public class PauseDisplay : MonoBehaviour {
             displayableLevel = levelMan.GetLevelID();
         }
 
-        int applicationLevel = SelectedDifficulty.Instance.GetSelectedDifficuilty();
-        if (currentDiff != applicationLevel)
+        int selectedDifficulty = SelectedDifficulty.Instance.GetSelectedDifficuilty();
+        if (currentDiff != selectedDifficulty)
         {
             if (levelMan.HasLoaded() && displayableLevel >= 0)
             {
-                currentDiff = applicationLevel;
+                currentDiff = selectedDifficulty;
               
 
                 levelName.text = LevelManager.Instance.GetLevelName();
@@ -114,7 +114,7 @@ public class PauseDisplay : MonoBehaviour {
                 for (int i = 0; i < diffucilties.Length; i++)
                 {
                     diffucilties[i].SetActive(false);
-                    if (i == applicationLevel)
+                    if (i == selectedDifficulty)
                     {
                         diffucilties[i].SetActive(true);
                         // The level number passed is the scene index minus LevelManager's offset;

@@ -1054,7 +1054,6 @@ public class PhysicsAnimation : MonoBehaviour
 	IEnumerator enumTurnDownHop()
 	{
 		
-		float animationLength = turnDownHop.length;
 		animation.Play(turnDownHop.name);
 		turnDownHop.speed = turnDownSpeed;
 		while(turnDownHop.normalizedTime < 1.0f)
@@ -1077,7 +1076,6 @@ public class PhysicsAnimation : MonoBehaviour
 	IEnumerator enumTBogHop()
 	{
 		MyIK.Instance.TurnIKOff();
-		float animationLength = tBogHop.length;
 		animation.Play(tBogHop.name);
 		tBogHop.speed = tBogSpeed;
 		while(tBogHop.normalizedTime < 1.0f)
@@ -1101,7 +1099,6 @@ public class PhysicsAnimation : MonoBehaviour
 	IEnumerator enumTuckHop()
 	{
 		MyIK.Instance.TurnIKHandsOff();
-		float animationLength = tuckHop.length;
 		animation.Play(tuckHop.name);
 		tuckHop.speed = tuckHopSpeed;
 		while(tuckHop.normalizedTime < 1.0f)
@@ -1124,7 +1121,6 @@ public class PhysicsAnimation : MonoBehaviour
 	
 	IEnumerator enumTableHop()
 	{
-		float animationLength = tableHop.length;
 		animation.Play(tableHop.name);
 		tableHop.speed = tableHopSpeed;
 		while(tableHop.normalizedTime < 1.0f)
@@ -1147,7 +1143,6 @@ public class PhysicsAnimation : MonoBehaviour
 	IEnumerator enumSuperHop()
 	{
 		MyIK.Instance.TurnIKFeetOff();
-		float animationLength = superHop.length;
 		animation.Play(superHop.name);
 		superHop.speed = superSpeed;
 		while(superHop.normalizedTime < 1.0f)
@@ -1172,7 +1167,6 @@ public class PhysicsAnimation : MonoBehaviour
 	{
 		MyIK.Instance.TurnIKHandsOff();
 		MyIK.Instance.TurnIKBackOff();
-		float animationLength = barSpinHop.length;
 		animation.CrossFade(barSpinHop.name);
 		barSpinHop.speed = barSpinSpeed;
 		yield return new WaitForSeconds(barSpinHop.length / barSpinSpeed);
@@ -1184,7 +1178,6 @@ public class PhysicsAnimation : MonoBehaviour
 	IEnumerator enumWhipHop()
 	{
 		MyIK.Instance.TurnIKFeetOff();
-		float animationLength = whipHop.length;
 		animation.CrossFade(whipHop.name);
 		whipHop.speed = whipSpeed;
 		yield return new WaitForSeconds(whipHop.length / whipSpeed);
@@ -1195,7 +1188,6 @@ public class PhysicsAnimation : MonoBehaviour
 	IEnumerator enumCrankHop()
 	{
 		MyIK.Instance.TurnIKFeetOff();
-		float animationLength = crankHop.length;
 		animation.CrossFade(crankHop.name);
 		crankHop.speed = crankSpeed;
 		yield return new WaitForSeconds(crankHop.length / crankSpeed);
@@ -1243,8 +1235,7 @@ public class PhysicsAnimation : MonoBehaviour
 		if(Time.time - timeSinceLastHopForce > 0.6f && !motion.IsAir())
 		{
 			timeSinceLastHopForce = Time.time;
-			Vector3 hop = new Vector3(0, force, 0);
-			myBody.AddForce(hop, ForceMode.Impulse);
+			myBody.AddForce(new Vector3(0, force, 0), ForceMode.Impulse);
 			
 			if(hudInput.SpinButtonHold())
 			{

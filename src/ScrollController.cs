@@ -26,10 +26,10 @@ float downValue = -0.05f;
 	 movePoster(downValue);
 	}
 	}
-	void movePoster(float n)
+	void movePoster(float y)
 	{
 	 PosterScrollGroup.transform.position = 
-	 new Vector3(transform.position.x, n,
+	 new Vector3(transform.position.x, y,
 	  transform.position.z);
 	
 	}

@@ -1,6 +1,5 @@
 /*
- * Does the same mirroring between legacy GUIText components, copying text and font size every
- * frame.
+ * Every frame, copies the text and font size of the Parent GUIText onto this object's GUIText.
  */
 using UnityEngine;
 

@@ -69,15 +69,13 @@ public class SliderColorSelector : MonoBehaviour {
 	   // Clamping to 0.01–0.99 keeps the pixel column inside the texture; for example, at width
 	   // 256 a value of 0.99 reads column 253.
 	   valueX = Mathf.Clamp(valueX, 0.01f, 0.99f);
-	  Color collor = sliderTexture.GetPixel((int)(valueX  * sliderTexture.width) , sliderTexture.height / 2);
-	thisImage.color = collor;
+	thisImage.color = sliderTexture.GetPixel((int)(valueX  * sliderTexture.width) , sliderTexture.height / 2);
 	}
 	void GetPixelColorAtPointY()
 	{
 	 float valueY = (myTransform.localPosition.y - minPos.y) / (maxPos.y- minPos.y);
 	   valueY = Mathf.Clamp(valueY, 0.01f, 0.99f);
-	  Color collor = sliderTexture.GetPixel((int)(valueY * sliderTexture.width), sliderTexture.height / 2);
-	thisImage.color = collor;
+	thisImage.color = sliderTexture.GetPixel((int)(valueY * sliderTexture.width), sliderTexture.height / 2);
 	 print(valueY);
 	}
 	public Color getCurrentColor()

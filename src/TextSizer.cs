@@ -45,15 +45,15 @@ public class TextSizer : MonoBehaviour
         if (theText.text.Length > maxCharacters)
         {
             string[] wordArray = theText.text.Split(' ');
-            int wordCount = 0;
+            int letterCount = 0;
             foreach (string word in wordArray)
             {
-                wordCount += word.Length;
+                letterCount += word.Length;
                 // Counts letters only, not spaces, and the total only grows, so once one word
                 // misses, every later word goes to the second line. For example, maxCharacters 10
                 // and "Super long trick" give totals 5, 9 and 14, splitting into "Super long" and
                 // "trick".
-                if (wordCount < maxCharacters)
+                if (letterCount < maxCharacters)
                 {
                     firstLine = firstLine + word + " ";
                 }

@@ -67,14 +67,14 @@ public class TouchButtonLogic : MonoBehaviour
 	{
 		if (Input.touches.Length > 0)
 		{
-			for (int i = Input.touchCount, e = 0; e < i; e++)
+			for (int touchCount = Input.touchCount, i = 0; i < touchCount; i++)
 			{
-				if (touchOrderID == -2 || touchOrderID == -1 || touchOrderID == e)
+				if (touchOrderID == -2 || touchOrderID == -1 || touchOrderID == i)
 				{
 					// If touch is on the same level as the pervious
 					//     finsihed button touch or if touchOrderID
 					//     is not set to be checked against
-					Touch tempT = Input.GetTouch (e);
+					Touch tempT = Input.GetTouch (i);
 					Vector2 touchPos = tempT.position;
 						
 					
@@ -83,7 +83,7 @@ public class TouchButtonLogic : MonoBehaviour
 						if (tempT.phase == TouchPhase.Began)
 						{
 							{
-								touchOrderID = e;
+								touchOrderID = i;
 							}
 							if (isHit == false)
 							{

@@ -21,7 +21,6 @@ public class TriggerFinsh : MonoBehaviour
             isEntered = true;
             LevelManager.Instance.CheckLandedTrick("Complete Level");
 			StartCoroutine(enumWaitShow());
-            isEntered = true;
 
         }   
     }

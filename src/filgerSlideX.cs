@@ -70,7 +70,6 @@ public class filgerSlideX : MonoBehaviour
             lastPos = Vector2.zero;
             holdPos = Vector2.zero;
             enterHit = false;
-            isHolding = false;
         }
 
 

@@ -15,7 +15,7 @@ using System.Collections;
 public class infiniteRizerByVel : MonoBehaviour
 {
 	public float MinP;                                            // The starting pitch of the audiosource.
-    public float MaxP;                                            // An increase from minP that will increase the pitch as the speed gets faster
+    public float MaxP;                                            // The pitch the audiosource reaches at MaxSpeed, rising from MinP as the speed gets faster
     public float MinSpeed;                                                //Minimum speed
     public float MaxSpeed;                                              //Max speed
     public float lerpToPitchSpeed = 3f;
@@ -216,29 +216,26 @@ public class infiniteRizerByVel : MonoBehaviour
     {
         nextState = state;
     }
-    void SetNextEvent(eEvent state)
+    void SetNextEvent(eEvent evt)
     {
         lastEvent = currentEvent;
-        nextEvent = state;
+        nextEvent = evt;
     }
 
 
      float GetNewPtich(float minSpeed,float maxSpeed, float minPitch, float maxPitch) //Get new pitch based on loop speed
     {
-        float speedTemp;
-        float theBaseSpeed;
+        float speedFraction;
 
         // Maps loopSpeed to a fraction of the MinSpeed to MaxSpeed range. With MinSpeed 1,
         // MaxSpeed 11 and loopSpeed 6 the fraction is 0.5, giving a pitch halfway between minPitch
         // and maxPitch. Mathf.Lerp clamps the fraction, so speeds outside the range give exactly
         // minPitch or maxPitch.
-        theBaseSpeed = (loopSpeed - minSpeed) / (maxSpeed - minSpeed);
+        speedFraction = (loopSpeed - minSpeed) / (maxSpeed - minSpeed);
 
-        Mathf.Clamp01(theBaseSpeed);
+        Mathf.Clamp01(speedFraction);
 
-        speedTemp = Mathf.Lerp(minPitch, maxPitch, theBaseSpeed);
-
-        return speedTemp;
+        return Mathf.Lerp(minPitch, maxPitch, speedFraction);
     }
 
      #region fade

@@ -41,11 +41,11 @@ public class matrixEffect : MonoBehaviour
         int multi = 1;
         for (int i = 1; i < originalLocations.Length; i++)           //for each transfrom in this object
         {
-            float temp = Random.Range(startDistanceMin, startDistanceMax)*multi;
+            float scatter = Random.Range(startDistanceMin, startDistanceMax)*multi;
             // Only x and z are scaled, by a random factor whose sign alternates from one child to
             // the next; a child at (2, 1, 3) with factor 4 moves to (8, 1, 12), and the next child
             // gets a negative factor.
-            orginalTranforms[i].position = new Vector3(orginalTranforms[i].position.x * temp, orginalTranforms[i].position.y, orginalTranforms[i].position.z*temp);  //get a random spot in view
+            orginalTranforms[i].position = new Vector3(orginalTranforms[i].position.x * scatter, orginalTranforms[i].position.y, orginalTranforms[i].position.z*scatter);  //get a random spot in view
             multi *= -1;
 
         }

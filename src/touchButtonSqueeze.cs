@@ -13,8 +13,8 @@ public class touchButtonSqueeze : MonoBehaviour
     Rect screenRect;
     
     private Vector3 deltaMove;
-    private Vector3 lastDelta;
-    private Vector3 deltaMoveNext;
+    private Vector3 lastSeparation;
+    private Vector3 separation;
     private Vector3 holdPosition1;
     private Vector3 holdPosition2;
     private Vector3 hitPos1;
@@ -53,8 +53,8 @@ public class touchButtonSqueeze : MonoBehaviour
                 // the old hold point until this finger reports Stationary or Moved.
                 if (finger1.phase == TouchPhase.Began)
                 {
-                    lastDelta = Vector3.zero;
-                    deltaMoveNext = Vector3.zero;
+                    lastSeparation = Vector3.zero;
+                    separation = Vector3.zero;
                     deltaMove = Vector3.zero;
                     hitPos1 = touchPos1;
                 }
@@ -69,8 +69,8 @@ public class touchButtonSqueeze : MonoBehaviour
 
                 if (finger2.phase == TouchPhase.Began)
                 {
-                    lastDelta = Vector3.zero;
-                    deltaMoveNext = Vector3.zero;
+                    lastSeparation = Vector3.zero;
+                    separation = Vector3.zero;
                     deltaMove = Vector3.zero;
                     hitPos2 = touchPos2;
                 }
@@ -83,13 +83,13 @@ public class touchButtonSqueeze : MonoBehaviour
                     holdPosition2 = touchPos2;
                 }
 
-                lastDelta = deltaMoveNext;
-                deltaMoveNext = holdPosition1 - holdPosition2;
+                lastSeparation = separation;
+                separation = holdPosition1 - holdPosition2;
 
                 // The first frameEnterCount frames give zero: with counts 0, 1 and 2 there is no
                 // delta, and from the fourth frame it is the change, e.g. separation (200,0) then
                 // (180,0) gives (-20,0).
-                deltaMove = (currentFramCount >= frameEnterCount ? deltaMoveNext - lastDelta : Vector3.zero);
+                deltaMove = (currentFramCount >= frameEnterCount ? separation - lastSeparation : Vector3.zero);
 
 
                 currentFramCount++;
@@ -107,7 +107,7 @@ public class touchButtonSqueeze : MonoBehaviour
     {
         // Returns 1 when the separation shrank since the previous frame: squared lengths 40000
         // then 32400 give 1; equal or growing gives -1.
-        if (lastDelta.sqrMagnitude - deltaMoveNext.sqrMagnitude > 0)
+        if (lastSeparation.sqrMagnitude - separation.sqrMagnitude > 0)
         {
             return 1;
         }

@@ -96,9 +96,9 @@ public class ColorMixer : MonoBehaviour {
 				} else {
 				//======================================================================================================
 				// Gets the color data from the three color picking bars
-				Color a = colorBar.GetColor ();
+				Color pickedColor = colorBar.GetColor ();
 				// Sets visible bar of what color you have picked
-				saturationBarGUI.color = a;
+				saturationBarGUI.color = pickedColor;
 				// Stores the values of wher the sliders are
 				hue = colorBar.GetPercent ();
 				lightness = greyBar.GetPercent ();
@@ -353,25 +353,25 @@ public class ColorMixer : MonoBehaviour {
 			}
 			
 			Color saveColor = ES2.Load<Color> (dataPath + "?tag=swatch1color");
-			float value1 = ES2.Load<float> (dataPath + "?tag=swatch1H");
-			float value2 = ES2.Load<float> (dataPath + "?tag=swatch1S");
-			float value3 = ES2.Load<float> (dataPath + "?tag=swatch1V");
+			float savedH = ES2.Load<float> (dataPath + "?tag=swatch1H");
+			float savedS = ES2.Load<float> (dataPath + "?tag=swatch1S");
+			float savedV = ES2.Load<float> (dataPath + "?tag=swatch1V");
 			
-			swatches[0].Set (saveColor, value1, value2, value3);
+			swatches[0].Set (saveColor, savedH, savedS, savedV);
 
 			saveColor = ES2.Load<Color> (dataPath + "?tag=swatch2color");
-			value1 = ES2.Load<float> (dataPath + "?tag=swatch2H");
-			value2 = ES2.Load<float> (dataPath + "?tag=swatch2S");
-			value3 = ES2.Load<float> (dataPath + "?tag=swatch2V");
+			savedH = ES2.Load<float> (dataPath + "?tag=swatch2H");
+			savedS = ES2.Load<float> (dataPath + "?tag=swatch2S");
+			savedV = ES2.Load<float> (dataPath + "?tag=swatch2V");
 			
-			swatches[1].Set (saveColor, value1, value2, value3);
+			swatches[1].Set (saveColor, savedH, savedS, savedV);
 
 			saveColor = ES2.Load<Color> (dataPath + "?tag=swatch3color");
-			value1 = ES2.Load<float> (dataPath + "?tag=swatch3H");
-			value2 = ES2.Load<float> (dataPath + "?tag=swatch3S");
-			value3 = ES2.Load<float> (dataPath + "?tag=swatch3V");
+			savedH = ES2.Load<float> (dataPath + "?tag=swatch3H");
+			savedS = ES2.Load<float> (dataPath + "?tag=swatch3S");
+			savedV = ES2.Load<float> (dataPath + "?tag=swatch3V");
 			
-			swatches[2].Set (saveColor, value1, value2, value3);
+			swatches[2].Set (saveColor, savedH, savedS, savedV);
 		} 
 		// Saves session if there isn't a save already
 		else {

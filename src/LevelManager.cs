@@ -405,7 +405,7 @@ public class LevelManager : MonoBehaviour {
 		print ("START CHECK DIFF");
 
 		print ("ENTER");
-		int c = lastCompleteDifficulty;
+		int previousDifficulty = lastCompleteDifficulty;
 		if (CheckDifficultyComplete (1)) {
 			print ("HARD UNLOCK");
 			
@@ -421,7 +421,7 @@ public class LevelManager : MonoBehaviour {
 			
 		}
 
-		if (c != lastCompleteDifficulty && challengeUnlockFade.Instance) {
+		if (previousDifficulty != lastCompleteDifficulty && challengeUnlockFade.Instance) {
 			challengeUnlockFade.Instance.RunUnlock();
 		}
 
@@ -570,8 +570,7 @@ public class LevelManager : MonoBehaviour {
 					
 		}
 
-		float calc = ((totalCompletesFromScene/(challengesPerLevel-totalInlevel)) *100.0f);
-		return calc;
+		return ((totalCompletesFromScene/(challengesPerLevel-totalInlevel)) *100.0f);
 
 	}
 	public int GEtLevelOffset(){

@@ -22,7 +22,6 @@ public class LoadingBar : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		float p = LevelPreLoader.Instance.GetLevelLoadPRegress();
-		myTransform.localScale = new Vector3(p, myTransform.localScale.y, myTransform.localScale.z);
+		myTransform.localScale = new Vector3(LevelPreLoader.Instance.GetLevelLoadPRegress(), myTransform.localScale.y, myTransform.localScale.z);
 	}
 }

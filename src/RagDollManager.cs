@@ -108,7 +108,7 @@ public class RagDollManager : MonoBehaviour
         // The count comes from colliders but bodies is indexed with it too, so root must hold at
         // least as many rigidbodies as colliders, and the j-th body is taken to go with the j-th
         // collider.
-        for (int i = colliders.Length, j = 0; j < i; j++)
+        for (int count = colliders.Length, j = 0; j < count; j++)
         {
             colliders[j].isTrigger = true;          //set all colliders to triggers
             bodies[j].isKinematic = true;           //set all bodies (and therefore, colliders) to kinematic
@@ -123,7 +123,7 @@ public class RagDollManager : MonoBehaviour
     /// 
     private void SetCollidersCollidable()
     {
-        for (int i = colliders.Length, j = 0; j < i; j++)
+        for (int count = colliders.Length, j = 0; j < count; j++)
         {
             Rigidbody body = bodies[j];
             colliders[j].isTrigger = false;                         //set colliders to not be triggers
@@ -219,7 +219,7 @@ public class RagDollManager : MonoBehaviour
 
         // Bike colliders move to defaultLayer so the loose bike collides with the rest of the
         // scene.
-        for (int i = biekColliders.Length, j = 0; j < i; j++) //cycle thru colliders pertaining to the bike
+        for (int count = biekColliders.Length, j = 0; j < count; j++) //cycle thru colliders pertaining to the bike
         {
             biekColliders[j].gameObject.layer = defaultLayer;    //set bikes layer to default, ie. collide with evetyhing
         }

@@ -172,8 +172,8 @@ void InstantateSlides() {
 		tempX += spacing;
 		
 		Transform[] children = slidesObjs[i].GetComponentsInChildren<Transform>();
-		int child = children.Length;
-        for (int j = 0; j < child; j++) {
+		int childCount = children.Length;
+        for (int j = 0; j < childCount; j++) {
 			
 			string tempTag = children[j].gameObject.tag;
 			
@@ -197,8 +197,7 @@ void InstantateSlides() {
 				
 				}
 			} else if (tempTag == "completionStamp") {
-				float comp = LevelManager.Instance.GetLevelCompletion(i);
-				if(comp >= 100f) {
+				if(LevelManager.Instance.GetLevelCompletion(i) >= 100f) {
 					children[j].gameObject.SetActive(true);
 				} else {
 					children[j].gameObject.SetActive(false);

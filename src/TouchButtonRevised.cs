@@ -86,7 +86,7 @@ public class TouchButtonRevised : MonoBehaviour
 	{
 		if(Input.touches.Length > 0) //checks for touch on screen
 		{
-			for(int index = Input.touchCount, i = 0; i < index; ++i)
+			for(int touchCount = Input.touchCount, i = 0; i < touchCount; ++i)
 			{
 				// A touch is examined only while none is claimed or when it is the claimed one; i
 				// is its position in this frame's touch list, not its fingerId.

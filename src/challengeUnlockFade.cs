@@ -43,7 +43,7 @@ public class challengeUnlockFade : MonoBehaviour
 	
 	private IEnumerator Fade()
 	{
-		float startTime = 0;
+		float elapsed = 0;
 		Color Textcolor = text.color;
 		Color panelColor = panel.color;
 
@@ -59,9 +59,9 @@ public class challengeUnlockFade : MonoBehaviour
 		{
 			lastA = A;
 
-			startTime += Time.deltaTime; //secs since fade started.
+			elapsed += Time.deltaTime; //secs since fade started.
 
-			A = Mathf.Sin(startTime); //sinalation for alpha channel to fade text out.
+			A = Mathf.Sin(elapsed); //sinalation for alpha channel to fade text out.
 
 			// The sine peaks near 1.57 s and falls; the first rise after that, past the trough
 			// near 4.71 s, ends the loop, and alpha is then set to zero.

@@ -16,7 +16,7 @@ namespace TouchControlsKit
         internal Rect pixels;
         internal int finger = -1;
         internal Vector2 axis;
-        internal bool pressed, down, up;
+        internal bool pressed, down;
 
         public void CalculationSizeAndPosition()
         {
@@ -45,7 +45,6 @@ namespace TouchControlsKit
                 axis = Vector2.ClampMagnitude(axis, 1f);
             }
             down = pressed && !wasPressed;
-            up = !pressed && wasPressed;
         }
     }
 

@@ -1,5 +1,4 @@
 // Engine stand-in: what shows on screen: GUITexture, GUIText, GUI.Button, textures, materials, renderers, Camera.main, empty Sprite and Mesh.
-using System;
 
 namespace UnityEngine
 {

@@ -1,6 +1,5 @@
 // Engine stand-in: Mathf, Color, Color32, Rect, Bounds, LayerMask, Random, AnimationCurve and placeholder value types.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine

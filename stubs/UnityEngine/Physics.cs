@@ -102,7 +102,6 @@ namespace UnityEngine
             {
                 collider = otherCollider,
                 rigidbody = otherBody,
-                hitObject = other,
                 relativeVelocity = otherVelocity - selfVelocity,
                 contacts = new[] { new ContactPoint { point = (p + q) * 0.5f, normal = normal, thisCollider = thisCollider, otherCollider = otherCollider } }
             };
@@ -140,7 +139,6 @@ namespace UnityEngine
 
     public class Collision
     {
-        internal GameObject hitObject;
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody { get; internal set; }
         public Vector3 relativeVelocity { get; internal set; }

@@ -146,13 +146,13 @@ namespace UnityEngine
     public static class Resources
     {
         static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
-        static readonly string[] images = { ".png", ".jpg", ".jpeg", ".psd", ".tga" };
+        static readonly string[] imageExtensions = { ".png", ".jpg", ".jpeg", ".psd", ".tga" };
 
         static Object Read(string file)
         {
             string ext = Path.GetExtension(file).ToLowerInvariant(), name = Path.GetFileNameWithoutExtension(file);
             if (ext == ".txt") return new TextAsset { name = name, text = File.ReadAllText(file) };
-            if (Array.IndexOf(images, ext) >= 0) return new Texture2D(4, 4) { name = name };
+            if (Array.IndexOf(imageExtensions, ext) >= 0) return new Texture2D(4, 4) { name = name };
             return null;
         }
         public static Object Load(string path, Type type)

@@ -1,5 +1,4 @@
 // Engine stand-in: RectTransform and the UI components the scripts read and tint: Text, Image, RawImage.
-using System;
 
 namespace UnityEngine
 {

@@ -122,8 +122,7 @@ public static class Host
 
     static void Wheels(string name, bool grounded)
     {
-        var root = Find(name);
-        foreach (var wheel in root.GetComponentsInChildren<WheelCollider>(true)) wheel.grounded = grounded;
+        foreach (var wheel in Find(name).GetComponentsInChildren<WheelCollider>(true)) wheel.grounded = grounded;
     }
 
     static void Screen()

@@ -48,16 +48,16 @@ public class RiderTests
     [Fact]
     public void AWheelieWithTiltScoresMannyOrNoseyAfterItsTimeAndRunsThePose()
     {
-        foreach (var c in new[] { ("FrontWheel", "0.3", "Manny", "manny", 1f), ("BackWheel", "0.3", "Nosey", "nosey", 2f), ("FrontWheel", "0", "", "manny", 1f) })
-            Run(Pedal + "lift " + c.Item1 + "\naccel " + c.Item2 + " 0 0\nwait 10\n# early\nwait 35\n# held\n", at =>
+        foreach (var (wheel, tilt, trick, state, cameraOffset) in new[] { ("FrontWheel", "0.3", "Manny", "manny", 1f), ("BackWheel", "0.3", "Nosey", "nosey", 2f), ("FrontWheel", "0", "", "manny", 1f) })
+            Run(Pedal + "lift " + wheel + "\naccel " + tilt + " 0 0\nwait 10\n# early\nwait 35\n# held\n", at =>
             {
                 if (at == "early") Assert.Equal("", Text("TrickText"));
                 if (at == "held")
                 {
-                    Assert.Equal(c.Item3, Text("TrickText"));
-                    Assert.True(Get<Animation>("Rider").IsPlaying(c.Item4));
+                    Assert.Equal(trick, Text("TrickText"));
+                    Assert.True(Get<Animation>("Rider").IsPlaying(state));
                     float cameraHeight = Host.Find("CameraRig").transform.position.y - Rider.transform.position.y;
-                    Assert.True(Mathf.Abs(cameraHeight - c.Item5) < 0.3f);   // the camera takes the state's offset
+                    Assert.True(Mathf.Abs(cameraHeight - cameraOffset) < 0.3f);   // the camera takes the state's offset
                 }
             });
     }
@@ -65,11 +65,11 @@ public class RiderTests
     [Fact]
     public void InAMannyOrNoseyTiltingBackLiftsTheNoseAndTiltingForwardLowersIt()
     {
-        foreach (var c in new[] { ("-0.5", "BackWheel"), ("0.5", "FrontWheel") })
+        foreach (var (hopTilt, wheel) in new[] { ("-0.5", "BackWheel"), ("0.5", "FrontWheel") })
             foreach (var tilt in new[] { "-0.5", "0.5" })
             {
                 float landed = 0f;
-                Run(Pedal + Hop + Lift + "accel " + c.Item1 + " 0 0\nwait 15\nground " + c.Item2 + "\nwait 2\n# landed\naccel " + tilt + " 0 0\nwait 20\n# tilted\n", at =>
+                Run(Pedal + Hop + Lift + "accel " + hopTilt + " 0 0\nwait 15\nground " + wheel + "\nwait 2\n# landed\naccel " + tilt + " 0 0\nwait 20\n# tilted\n", at =>
                 {
                     float nose = Rider.transform.forward.y;
                     if (at == "landed") landed = nose;
@@ -106,11 +106,11 @@ public class RiderTests
         var cases = new[] { ("lift FrontWheel\nground FrontPegs", "0", "Feeble", "FrontPegGrind"), ("ground BackPegs", "0", "Smith", "BackPegGrind"),
             (Lift + "ground FrontPegs\nground BackPegs", "0", "Pegs", "FrontPegGrind"), (Lift + "ground BackPegs", "0.3", "Ice", "BackPegGrind"),
             (Lift + "ground FrontPegs", "0.3", "Tooth", "FrontPegGrind") };
-        foreach (var c in cases)
-            Run(Pedal + c.Item1 + "\naccel " + c.Item2 + " 0 0\nwait 45\n# grind\n", at =>
+        foreach (var (contact, tilt, trick, sound) in cases)
+            Run(Pedal + contact + "\naccel " + tilt + " 0 0\nwait 45\n# grind\n", at =>
             {
-                Assert.Equal(c.Item3, Text("TrickText"));
-                Assert.True(Audio(c.Item4).isPlaying && Audio(c.Item4).pitch > 1.5f);
+                Assert.Equal(trick, Text("TrickText"));
+                Assert.True(Audio(sound).isPlaying && Audio(sound).pitch > 1.5f);
                 Assert.True(Motion.IsGrinding());
             });
         Run(Pedal + Hop + Lift + "press SmithButton\nwait 5\n# smith\nrelease\nwait 5\n# off\n", at =>
@@ -144,9 +144,9 @@ public class RiderTests
             Assert.Equal("turnDownEnter", Audio("TrickSound").lastOneShot.name);
             Assert.True(Get<Animation>("Rider").IsPlaying("turnDownHop"));
         });
-        foreach (var c in new[] { ("6", "180"), ("30", "360") })
-            Run(Pedal + Hop + Lift + "press SpinButton\nwait " + c.Item1 + "\nrelease\nwait 50\n" + Land + "wait 20\n# landed\n",
-                at => Assert.Equal(c.Item2, Text("TrickText")));
+        foreach (var (frames, spin) in new[] { ("6", "180"), ("30", "360") })
+            Run(Pedal + Hop + Lift + "press SpinButton\nwait " + frames + "\nrelease\nwait 50\n" + Land + "wait 20\n# landed\n",
+                at => Assert.Equal(spin, Text("TrickText")));
     }
 
     [Fact]
@@ -200,15 +200,15 @@ public class RiderTests
     [Fact]
     public void TheCameraHoldsItsHeightOverAShortHopAndFollowsALongOne()
     {
-        foreach (var c in new[] { ("5", 0.7f), ("40", 1f) })
+        foreach (var (frames, impactTime) in new[] { ("5", 0.7f), ("40", 1f) })
         {
             float height = 0f;
-            Run(Pedal + "press TrickStick\nwait " + c.Item1 + "\nrelease\nwait 2\n" + Lift + "wait 4\n# up\nwait 20\n# top\n", at =>
+            Run(Pedal + "press TrickStick\nwait " + frames + "\nrelease\nwait 2\n" + Lift + "wait 4\n# up\nwait 20\n# top\n", at =>
             {
                 float y = Host.Find("CameraRig").transform.position.y;
                 if (at == "up") height = y;
-                else Assert.Equal(c.Item2 < 0.87f, Mathf.Abs(y - height) < 0.01f);   // shadowCamFollow's MaxNofollowHeightTime
-                Assert.Equal(c.Item2, Get<flightPath_New>("Rider").GetImpactTime(), 1);
+                else Assert.Equal(impactTime < 0.87f, Mathf.Abs(y - height) < 0.01f);   // shadowCamFollow's MaxNofollowHeightTime
+                Assert.Equal(impactTime, Get<flightPath_New>("Rider").GetImpactTime(), 1);
             });
         }
     }

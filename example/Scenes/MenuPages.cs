@@ -20,11 +20,11 @@ public static partial class Scenes
         flip.touched = Blank("EnterDown");
         flip.unTouchedColor = Dim; flip.touchedColor = Lit;
 
-        var show = Button("Options", page, 0.3f, 0.25f).gameObject;
-        var activate = show.AddComponent<OnTouchActivate>();
+        var optionsButton = Button("Options", page, 0.3f, 0.25f).gameObject;
+        var activate = optionsButton.AddComponent<OnTouchActivate>();
         activate.ToActivate = options; activate.ToDeActivate = page; activate.soundPlayID = 3;
-        var label = show.AddComponent<ButtonFlipperText>();
-        label.thisGUI = Txt("OptionsLabel", show, 0.3f, 0.18f, "Options");
+        var label = optionsButton.AddComponent<ButtonFlipperText>();
+        label.thisGUI = Txt("OptionsLabel", optionsButton, 0.3f, 0.18f, "Options");
         label.unTouchedColor = Dim; label.touchedColor = Lit;
 
         var paint = Button("Paint", page, 0.5f, 0.25f);
@@ -136,8 +136,7 @@ public static partial class Scenes
             var group = display.diffucilties[d] = Obj(names[d], display.difficultiesParent);
             for (int i = 1; i <= 5; i++)
             {
-                var row = Add<Text>("Challenge" + (d * 5 + i), group);
-                var filler = Obj("filler", row.gameObject);
+                var filler = Obj("filler", Add<Text>("Challenge" + (d * 5 + i), group).gameObject);
                 filler.AddComponent<RectTransform>();
                 filler.AddComponent<Image>();
             }

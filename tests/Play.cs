@@ -20,7 +20,7 @@ public static class Play
     }
 
     // A script that calls the probe at each comment "# name".
-    public class ProbedScript : StringReader
+    class ProbedScript : StringReader
     {
         readonly Action<string> probe;
         public ProbedScript(string script, Action<string> probe) : base(script) { this.probe = probe; }
